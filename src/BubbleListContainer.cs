@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class BubbleListContainer : MonoBehaviour {
+	
+	//transfer data from level editor to level main 
+	public static List<GameObject> Container;
+	
+	void Start () {
+	
+		// Kept across scene loads so Container and the coroutine survive the switch from editor to
+		// main level.
+		DontDestroyOnLoad(this.gameObject);
+	}
+	
+	public void ChangeAnim(Uni2DSprite hero, int anim_value)
+	{
+		
+		hero.spriteAnimation.StartClipIndex = anim_value;
+		hero.spriteAnimation.Start(hero);
+		StartCoroutine(BackToIdleBase(hero));
+	}
+	public IEnumerator BackToIdleBase(Uni2DSprite hero)
+	{
+		// Clip length in seconds is FrameCount / FrameRate; if both are integers the division
+		// truncates, e.g. 10 frames at 12 fps gives 0.
+		yield return new WaitForSeconds (hero.spriteAnimation.FrameCount / hero.spriteAnimation.FrameRate);
+		hero.spriteAnimation.StartClipIndex = 0;
+		hero.spriteAnimation.Start (hero);
+	}
+}
