@@ -1,0 +1,130 @@
+// The host's part: builds the scenes the scripts load, as the engine would from the scene files
+// (objects, names, tags, components with their inspector values and links; prefabs are
+// templates outside the scene; art is blank).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static readonly string[] LevelFiles = { "lvl1", "lvl2", "lvl3", "l1", "l2", "l3" };
+	public static readonly string[] BubbleAnimations = { "anim1_00", "anim2_00", "anim3_00", "anim4_00", "anim5_00", "anim6_00", "anim7_00", "anim8_00", "animC_00", "animB_00", "animL_00", "animI_00", "animR_00", "animF_00" };
+
+	/// <summary>The text of each level file, by field name; read from Levels/ unless a test
+	/// sets its own.</summary>
+	public static Dictionary<string, string> LevelText = new Dictionary<string, string>();
+
+	/// <summary>Starts the game: the engine hands every scene load to Build.</summary>
+	public static void Boot()
+	{
+		Engine.SceneBuilder = Build;
+		Engine.Boot("0.Loading");
+	}
+
+	public static void Build(string scene)
+	{
+		switch (scene)
+		{
+			case "0.Loading": Loading(); break;
+		}
+	}
+
+	static GameObject Go(string name, GameObject parent = null, float x = 0, float y = 0, string tag = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+			go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(x, y, 0);
+		if (tag != null)
+			go.tag = tag;
+		return go;
+	}
+
+	static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+	{
+		T c = go.AddComponent<T>();
+		set?.Invoke(c);
+		return c;
+	}
+
+	/// <summary>A sprite animation with clips of the given frame counts, at 12 frames a second.</summary>
+	static GameObject Animation(string name, GameObject parent = null, params int[] frames)
+	{
+		GameObject go = Go(name, parent);
+		Add<Renderer>(go);
+		Uni2DSprite sprite = Add<Uni2DSprite>(go);
+		foreach (int count in frames.Length > 0 ? frames : new[] { 12, 12, 12, 12, 12, 12 })
+			sprite.spriteAnimation.Clips.Add(new Uni2DAnimationClip(count, 12));
+		return go;
+	}
+
+	static string Level(string file)
+	{
+		if (!LevelText.TryGetValue(file, out string text))
+			LevelText[file] = text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Levels", file + ".txt"));
+		return text;
+	}
+
+	static void Loading()
+	{
+		GameObject indestructible = Go("indestructible");
+		Add<TheIndestructible>(indestructible, t =>
+		{
+			t.lvl1 = new TextAsset(Level("lvl1")); t.lvl2 = new TextAsset(Level("lvl2")); t.lvl3 = new TextAsset(Level("lvl3"));
+			t.l1 = new TextAsset(Level("l1")); t.l2 = new TextAsset(Level("l2")); t.l3 = new TextAsset(Level("l3"));
+			t.planet_colors = new[] { new Color(0.2f, 0.6f, 1f), new Color(1f, 0.5f, 0.2f), new Color(0.6f, 1f, 0.3f) };
+		});
+		List<GameObject> prefabs = new List<GameObject>();
+		List<int> amounts = new List<int>();
+		foreach (string name in BubbleAnimations)
+		{
+			prefabs.Add(Engine.Prefab(Animation(name)));
+			amounts.Add(name.Length == 8 && char.IsDigit(name[4]) ? 40 : 6);
+		}
+		prefabs.Add(Engine.Prefab(World()));
+		amounts.Add(3);
+		Add<ObjectPool>(indestructible, p => { p.objectPrefabs = prefabs.ToArray(); p.amountToBuffer = amounts.ToArray(); });
+
+		GameObject bule = Go("7.bule", indestructible);
+		for (int i = 0; i < 28; i++)
+			Go("linia" + (i + 1), bule, -3.63f + (i % 2) * 0.33f, 6f - 0.57f * i);
+		Add<Initial_BubbleInstantiation>(bule, b => { b.bule = bule; b.bilasus = Engine.Prefab(GridBubble()); b.DistanceBetweenBubbles = 0.66f; });
+
+		GameObject ads = Go("LP_AdsManager");
+		LP_AdsManager manager = Add<LP_AdsManager>(ads);
+		LP_Gems gems = Add<LP_Gems>(ads);
+		LP_AdMob adMob = Add<LP_AdMob>(ads);
+		LP_ApplifierAds unityAds = Add<LP_ApplifierAds>(ads, a => { a.gemsManager = gems; a.adsManager = manager; a.appId = "local"; });
+		LP_AdColony adColony = Add<LP_AdColony>(ads, a => { a.gemsManager = gems; a.adsManager = manager; a.androidAppId = "local"; a.androidZone1 = "zone1"; });
+		LP_VungleAds vungle = Add<LP_VungleAds>(ads, a => { a.gemsManager = gems; a.adsManager = manager; a.vungleAppID = "local"; });
+		manager.adMob = adMob;
+		manager.adMessagers = new List<LP_AdsMessager> { unityAds, adColony, vungle };
+
+		GameObject bar = Go("progress");
+		UISlider slider = Add<UISlider>(bar);
+		Add<loading>(Go("loading"), l => { l.progressbar = bar; l.level_name = "2.meniuri"; });
+	}
+
+	/// <summary>A grid bubble: hidden until a level gives it a colour and an animation.</summary>
+	public static GameObject GridBubble()
+	{
+		GameObject b = Go("bilasus", null, 0, 0, "bila");
+		Add<Renderer>(b);
+		Add<SphereCollider>(b, c => c.radius = 0.33f);
+		Add<AnimationManager>(b);
+		Add<AnimationSpeedChanger>(b);
+		return b;
+	}
+
+	/// <summary>A world of the map: two markers, its number and its separator.</summary>
+	static GameObject World()
+	{
+		GameObject w = Go("w1", null, 0, 0, "world");
+		Go("marker0", w);
+		Go("marker1", w);
+		Add<UILabel>(Go("number", w));
+		Add<UISprite>(Go("separator", w));
+		return w;
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for a Facebook user: the account the host or a test sets on FB.Account.
+using System.Collections.Generic;
+
+public class FacebookAccount
+{
+	public string Id;
+	public string Name;
+	// Friend ids to names, in the order they were added.
+	public Dictionary<string, string> Friends = new Dictionary<string, string>();
+	public List<string> LikedPages = new List<string>();
+
+	public FacebookAccount(string id, string name)
+	{
+		Id = id;
+		Name = name;
+	}
+}
