@@ -27,8 +27,16 @@ public static partial class Scenes
 		switch (scene)
 		{
 			case "0.Loading": Loading(); break;
+			case "2.meniuri": Menu(); break;
+			case "3.level": Level(); break;
 		}
 	}
+
+	/// <summary>2.meniuri, in MenuScene.cs.</summary>
+	static partial void Menu();
+
+	/// <summary>3.level, in LevelScene.cs.</summary>
+	static partial void Level();
 
 	static GameObject Go(string name, GameObject parent = null, float x = 0, float y = 0, string tag = null)
 	{
