@@ -38,7 +38,7 @@ public class LP_VungleAds: LP_AdsMessager
 		}
 		else
 		{
-			return true;
+			return false;
 		}
 	}
 	public override void ShowIncentiveAd()

@@ -43,7 +43,7 @@ public class ScoreBoardEntry
                 star_III.spriteName = "bigStar_empty";
                 break;
             case 1:
-                star_II.spriteName = "bigStar_empty";
+                star_II.spriteName = star_III.spriteName = "bigStar_empty";
                 break;
             case 0:
                 star_III.spriteName = "bigStar_empty";
