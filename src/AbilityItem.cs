@@ -57,8 +57,7 @@ public class AbilityItem : MonoBehaviour {
 
 			if(hRot != null)
 					{
-						if(hRot.i>0)
-					    label.text = PlayerPrefs.GetInt(heroSpells[hRot.i - 1,slot-1],20) + string.Empty;
+					    label.text = PlayerPrefs.GetInt(heroSpells[Mathf.Max(hRot.i, 1) - 1,slot-1],20) + string.Empty;
 					}
 					else
 					label.text = PlayerPrefs.GetInt(heroSpells[TheIndestructible.selected_hero-1,slot-1],20) + string.Empty;

@@ -54,6 +54,7 @@ public class settings_touch_away : MonoBehaviour {
 	private void DeactivateTinyMenu(){
 			// Give the opening button its normal sprite back before the menu is hidden.
 			butonul.GetComponent<UISprite>().spriteName = butonul.transform.parent.GetComponent<sprite_pressed>().old_name;
+			butonul.transform.parent.GetComponent<sprite_pressed>().counter++;
 		gameObject.SetActive(false);
 		hero_menu_rotation.rotation_permition = true;
 	}
