@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -62,7 +63,7 @@ public static partial class Scenes
 		GameObject go = Go(name, parent);
 		Add<Renderer>(go);
 		Uni2DSprite sprite = Add<Uni2DSprite>(go);
-		foreach (int count in frames.Length > 0 ? frames : new[] { 12, 12, 12, 12, 12, 12 })
+		foreach (int count in frames.Length > 0 ? frames : new[] { 12, 12, 12, 12, 12, 12, 12 })
 			sprite.spriteAnimation.Clips.Add(new Uni2DAnimationClip(count, 12));
 		return go;
 	}
@@ -85,7 +86,7 @@ public static partial class Scenes
 		});
 		List<GameObject> prefabs = new List<GameObject>();
 		List<int> amounts = new List<int>();
-		foreach (string name in BubbleAnimations)
+		foreach (string name in BubbleAnimations.Concat(PowerAnimations))
 		{
 			prefabs.Add(Engine.Prefab(Animation(name)));
 			amounts.Add(name.Length == 8 && char.IsDigit(name[4]) ? 40 : 6);
@@ -95,6 +96,7 @@ public static partial class Scenes
 		Add<ObjectPool>(indestructible, p => { p.objectPrefabs = prefabs.ToArray(); p.amountToBuffer = amounts.ToArray(); });
 
 		GameObject bule = Go("7.bule", indestructible);
+		bule.transform.localPosition = new Vector3(0, 0, FieldZ);
 		for (int i = 0; i < 28; i++)
 			Go("linia" + (i + 1), bule, -3.63f + (i % 2) * 0.33f, 6f - 0.57f * i);
 		Add<Initial_BubbleInstantiation>(bule, b => { b.bule = bule; b.bilasus = Engine.Prefab(GridBubble()); b.DistanceBetweenBubbles = 0.66f; });
@@ -114,22 +116,39 @@ public static partial class Scenes
 		Add<loading>(Go("loading"), l => { l.progressbar = bar; l.level_name = "2.meniuri"; });
 	}
 
-	/// <summary>A grid bubble: hidden until a level gives it a colour and an animation.</summary>
+	/// <summary>A grid bubble: hidden until a level gives it a colour and an animation; 0.66 wide
+	/// (the snap reads the spacing from its scale), its collider reaching 0.33, nudged by Lerping
+	/// and recoloured by the rainbow power.</summary>
 	public static GameObject GridBubble()
 	{
 		GameObject b = Go("bilasus", null, 0, 0, "bila");
 		Add<Renderer>(b);
-		Add<SphereCollider>(b, c => c.radius = 0.33f);
+		b.transform.localScale = new Vector3(0.66f, 0.66f, 0.66f);
+		Add<SphereCollider>(b, c => c.radius = 0.5f);
 		Add<AnimationManager>(b);
-		Add<AnimationSpeedChanger>(b);
+		Add<AnimationSpeedChanger>(b, a => a.time = 1);
+		Add<Lerping>(b, l => { l.enabled = false; l.Falling_value = 0.57f; l.dist = 0.57f; });
+		Add<RainbowSpecial_DeathAnimations>(b);
 		return b;
 	}
 
-	/// <summary>A world of the map: two markers, its number and its separator.</summary>
+	/// <summary>A world of the map: two markers, its number and its separator; the first marker
+	/// holds two planets with the world's five level buttons (a level sprite as child 0).</summary>
 	static GameObject World()
 	{
 		GameObject w = Go("w1", null, 0, 0, "world");
-		Go("marker0", w);
+		GameObject planets = Go("marker0", w);
+		Add<level_sprite_changer>(planets);
+		GameObject planet = null;
+		for (int n = 1; n <= 5; n++)
+		{
+			if (n == 1 || n == 4)
+				Add<UISprite>(planet = Go("planet" + (n + 2) / 3, planets, n == 1 ? -100 : 100));
+			GameObject level = Go(n.ToString(), planet, 0, 100 * n);
+			Add<UISprite>(Go("sprite", level));
+			Add<UIButton>(level);
+			Add<start_level>(level);
+		}
 		Go("marker1", w);
 		Add<UILabel>(Go("number", w));
 		Add<UISprite>(Go("separator", w));

@@ -33,8 +33,8 @@ public class Save_prefs_EndLVL : MonoBehaviour {
             if (LastLevelHasBeenPlayed(TheIndestructible.last_lvl_unlocked_arc)) {
                 TheIndestructible.last_lvl_unlocked_arc = Change_LastInfo (TheIndestructible.last_lvl_unlocked_arc, TheIndestructible.last_world_arc);
                 PlayerPrefs.SetString ("last_lvl_unlocked_arc", TheIndestructible.last_lvl_unlocked_arc);
-                // Relies on ind set by Change_LastInfo; below level 101 ind keeps whatever value
-                // it had before.
+                // ind is set by Change_LastInfo: the saved world's number less one, or that world's
+                // number after its last level.
                 TheIndestructible.last_world_arc = "w" + (ind + 1);
                 PlayerPrefs.SetString ("last_world_arc", TheIndestructible.last_world_arc);
             }
@@ -74,12 +74,14 @@ public class Save_prefs_EndLVL : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Below index 101 the next level becomes the unlocked one; from 101 on, play wraps to level
-	/// "1" and ind becomes the highest digit 1 to 3 found in the world name, or 0 if none.
+	/// Below index 101 the next level becomes the unlocked one and ind the world's number less one;
+	/// from 101 on, play wraps to level "1" and ind becomes the highest digit 1 to 3 found in the
+	/// world name, or 0 if none.
 	/// </summary>
 	string Change_LastInfo(string lvl,string w){
 		if(TheIndestructible.index_cu_nivel < 101 ){
-			lvl = TheIndestructible.index_cu_nivel.ToString();}
+			lvl = TheIndestructible.index_cu_nivel.ToString();
+			ind = int.Parse(w.Substring(1)) - 1;}
 		else{
 			lvl = "1"; 
 			ind = 3;

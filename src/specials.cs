@@ -89,9 +89,9 @@ public class specials : MonoBehaviour {
 			// later for rainbow and bomb, so this also stops a second special on the same bubble.
 			if (target_bubble.GetComponent<AnimationManager>().culoarea < 9)
 			{
-			// The flag is set before the stock check, so it stays true if the counter is zero;
-			// rainbow and bomb clear it themselves, the others rely on Deactivating_Specials.
-			TheIndestructible.special_activated = true;
+			// Set only with a charge in stock (heroSpells holds the same keys); rainbow and bomb
+			// clear it themselves, the others rely on Deactivating_Specials.
+			TheIndestructible.special_activated = PlayerPrefs.GetInt(AbilityItem.heroSpells[Mathf.Max(TheIndestructible.selected_hero, 1) - 1, 0], 20) > 0;
 
 			switch (TheIndestructible.selected_hero)
 			{
@@ -165,7 +165,7 @@ public class specials : MonoBehaviour {
 			}
 			if (target_bubble.GetComponent<AnimationManager>().culoarea < 9)
 			{
-			TheIndestructible.special_activated = true;
+			TheIndestructible.special_activated = PlayerPrefs.GetInt(AbilityItem.heroSpells[Mathf.Max(TheIndestructible.selected_hero, 1) - 1, 1], 20) > 0;
 			
 			switch (TheIndestructible.selected_hero)
 			{

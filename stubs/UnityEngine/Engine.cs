@@ -36,9 +36,16 @@ namespace UnityEngine
 		internal static readonly HashSet<string> guiClicks = new HashSet<string>();
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
-		/// <summary>Forgets every object, coroutine and input; PlayerPrefs stay.</summary>
+		/// <summary>Forgets every object, coroutine and input; PlayerPrefs stay. Live scripts get
+		/// OnDisable first, as when the player quits, so none stays hooked to a plug-in's events.</summary>
 		public static void Reset(int seed = 1)
 		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.live && !b.destroyed)
+				{
+					b.live = false;
+					Call(b, "OnDisable", null, true);
+				}
 			foreach (GameObject go in objects)
 				go.destroyed = true;
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); doomed.Clear();
@@ -278,6 +285,13 @@ namespace UnityEngine
 		internal static Component AddComponent(GameObject go, Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
+			// As Unity's serializer does, a script's serialized list fields (of objects, values or
+			// serializable classes) start empty, not null.
+			if (type.Assembly != typeof(Engine).Assembly)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null
+						&& f.FieldType.GetGenericArguments()[0] is Type e && (typeof(Object).IsAssignableFrom(e) || e.IsPrimitive || e.IsEnum || e == typeof(string) || e.Assembly == typeof(Engine).Assembly || (e.IsSerializable && !e.FullName.StartsWith("System"))))
+						f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			go.Attach(c);
 			if (c is MonoBehaviour b && !Suspended(go) && go.activeInHierarchy)
 				Wake(b);

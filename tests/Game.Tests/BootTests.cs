@@ -32,7 +32,7 @@ public class BootTests
 
 		Assert.Equal(336, BubbleListContainer.Container.Count);
 		Vector3 first = BubbleListContainer.Container[0].transform.position, next = BubbleListContainer.Container[13].transform.position;
-		Assert.Equal(new Vector3(first.x + 0.33f + 0.66f, first.y - 0.57f, 0), next);
+		Assert.Equal(new Vector3(first.x + 0.33f + 0.66f, first.y - 0.57f, first.z), next);
 
 		ObjectPool pool = ObjectPool.instance;
 		int before = pool.pooledObjects[0].Count;
