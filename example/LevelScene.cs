@@ -138,6 +138,7 @@ public static partial class Scenes
 			return go;
 		}
 		GameObject win = Modal("7.Win"), lose = Modal("7.Lose"), pause = Modal("7.Pause");
+		Board(Go("ScoreBoard", win));
 		GameObject loadingBar = Go("LoadingBar", null, 0, 20);
 		GameObject progress = Go("bar", loadingBar);
 		Add<UISlider>(progress);

@@ -200,20 +200,7 @@ public static partial class Scenes
 			m.star1 = Star("star1"); m.star2 = Star("star2"); m.star3 = Star("star3");
 			m.Level = Label("level", modal); m.High_Score = Label("high_score", modal);
 		});
-		ScoreBoardEntry Entry(string name)
-		{
-			GameObject e = Go(name, modal);
-			return new ScoreBoardEntry
-			{
-				fbPic = Add<UITexture>(Go("picture", e)), isFriend = Sprite("friend", e).GetComponent<UISprite>(), fbName = Label("name", e), points = Label("points", e),
-				star_I = Sprite("star1", e).GetComponent<UISprite>(), star_II = Sprite("star2", e).GetComponent<UISprite>(), star_III = Sprite("star3", e).GetComponent<UISprite>(),
-			};
-		}
-		Add<ScoreBoard>(modal, b =>
-		{
-			b.firstPlace = Entry("first"); b.secondPlace = Entry("second"); b.thirdPlace = Entry("third");
-			b.scoreLabel = Label("score", modal); b.loginButon = Button("login", modal); b.pictureStatus = Sprite("picture_status", modal);
-		});
+		Board(modal);
 		GameObject loadingBar = Go("LoadingBar", levelModal);
 		Panel(loadingBar, 1500, 0, dim);
 		GameObject bar = Go("bar", loadingBar);

@@ -116,6 +116,28 @@ public static partial class Scenes
 		Add<loading>(Go("loading"), l => { l.progressbar = bar; l.level_name = "2.meniuri"; });
 	}
 
+	/// <summary>A level's scoreboard: the best three, the player's own best, the login button
+	/// and the picture state.</summary>
+	static void Board(GameObject parent)
+	{
+		UILabel Label(string name, GameObject p) { return Add<UILabel>(Go(name, p)); }
+		UISprite Sprite(string name, GameObject p) { return Add<UISprite>(Go(name, p), s => s.spriteName = name); }
+		ScoreBoardEntry Entry(string name)
+		{
+			GameObject e = Go(name, parent);
+			return new ScoreBoardEntry
+			{
+				fbPic = Add<UITexture>(Go("picture", e)), isFriend = Sprite("friend", e), fbName = Label("name", e), points = Label("points", e),
+				star_I = Sprite("star1", e), star_II = Sprite("star2", e), star_III = Sprite("star3", e),
+			};
+		}
+		Add<ScoreBoard>(parent, b =>
+		{
+			b.firstPlace = Entry("first"); b.secondPlace = Entry("second"); b.thirdPlace = Entry("third");
+			b.scoreLabel = Label("score", parent); b.loginButon = Go("login", parent); b.pictureStatus = Sprite("picture_status", parent).gameObject;
+		});
+	}
+
 	/// <summary>A grid bubble: hidden until a level gives it a colour and an animation; 0.66 wide
 	/// (the snap reads the spacing from its scale), its collider reaching 0.33, nudged by Lerping
 	/// and recoloured by the rainbow power.</summary>

@@ -391,6 +391,21 @@ public class ServicesTests : IDisposable
 	}
 
 	[Fact]
+	public void AWinWhileLoggedInUploadsTheScoreToTheWinScoreBoard()
+	{
+		server.SetScore("p-w1-1", "2", 200, 1);
+		FB.Account = Ann(); FB.NextError = null;
+		FB.Login("", null);
+		Play.Start(1, 1, 1, Play.Puzzle("11"));
+		Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Play.Shoot(-2.31f, 12.5f);
+		UILabel first = At("Modale/7.Win/ScoreBoard/first/points").GetComponent<UILabel>(), second = At("Modale/7.Win/ScoreBoard/second/points").GetComponent<UILabel>();
+		Assert.True(Engine.RunUntil(() => second.text == "200", 3000));
+		Assert.Equal("300", first.text);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void LoggedOutOrOfflineTheModalShowsTheLocalBest()
 	{
 		server.SetScore("p-w1-1", "1", 5000, 2);
