@@ -24,7 +24,6 @@ public static partial class Scenes
 			Add<BoxCollider>(go, c => { c.size = new Vector3(w, h, 1); c.isTrigger = trigger; });
 			return go;
 		}
-		UILabel Label(string name, GameObject parent) { return Add<UILabel>(Go(name, parent)); }
 		UISprite Sprite(string name, GameObject parent, bool active = true)
 		{
 			GameObject go = Go(name, parent);

@@ -29,7 +29,6 @@ public static partial class Scenes
 			go.SetActive(active);
 			return go;
 		}
-		UILabel Label(string name, GameObject parent) { return Add<UILabel>(Go(name, parent)); }
 		GameObject Button(string name, GameObject parent, float x = 0, float y = 0)
 		{
 			GameObject go = Sprite(name, parent, x, y);

@@ -57,6 +57,8 @@ public static partial class Scenes
 		return c;
 	}
 
+	static UILabel Label(string name, GameObject parent) { return Add<UILabel>(Go(name, parent)); }
+
 	/// <summary>A sprite animation with clips of the given frame counts, at 12 frames a second.</summary>
 	static GameObject Animation(string name, GameObject parent = null, params int[] frames)
 	{
@@ -120,7 +122,6 @@ public static partial class Scenes
 	/// and the picture state.</summary>
 	static void Board(GameObject parent)
 	{
-		UILabel Label(string name, GameObject p) { return Add<UILabel>(Go(name, p)); }
 		UISprite Sprite(string name, GameObject p) { return Add<UISprite>(Go(name, p), s => s.spriteName = name); }
 		ScoreBoardEntry Entry(string name)
 		{

@@ -200,7 +200,7 @@ namespace UnityEngine
 
 		// ---- registry and activation ----
 
-		internal static IEnumerable<GameObject> Objects() { return objects.ToArray(); }
+		internal static List<GameObject> Objects() { return objects; }
 
 		internal static void Register(GameObject go)
 		{

@@ -29,7 +29,7 @@ namespace UnityEngine
 				request = Task.FromException<byte[]>(new HttpRequestException("no network"));
 				return;
 			}
-			running++;
+			System.Threading.Interlocked.Increment(ref running);
 			request = Send(Map(url), form);
 		}
 

@@ -6,6 +6,7 @@ using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
+using static MenuTests;
 
 /// <summary>The jobs on the phone's services (PROJECT.md 6-9), run through 2.meniuri as the host
 /// builds it; each test has its own score server, which also answers the profile picture URLs.</summary>
@@ -49,17 +50,6 @@ public class ServicesTests : IDisposable
 		ann.Friends["3"] = "Cid";
 		return ann;
 	}
-
-	static GameObject At(string path)
-	{
-		string[] names = path.Split('/');
-		Transform t = GameObject.Find(names[0]).transform;
-		foreach (string name in names.Skip(1))
-			t = t.FindChild(name);
-		return t.gameObject;
-	}
-
-	static void Click(string path) { At(path).SendMessage("OnClick"); }
 
 	const string LogFB = "UI Root/5.12.LogFB";
 
