@@ -36,6 +36,8 @@ public static partial class Scenes
 			Add<BoxCollider>(go, c => c.size = new Vector3(100, 100, 1));
 			return go;
 		}
+		// a method the button's onClick list calls
+		void OnClick(GameObject button, EventDelegate.Callback call) { EventDelegate.Add(button.GetComponent<UIButton>().onClick, call); }
 		// A panel that slides from y init to y final; hidden until opened.
 		moving_modals Panel(GameObject go, float init, float final, GameObject dim, bool active = false)
 		{
@@ -118,7 +120,7 @@ public static partial class Scenes
 			if (h > 0)
 			{
 				GameObject buy = Button("buy", carousel[h]);
-				Add<HeroItem>(carousel[h], i => { i.cost = 500 * (h + 1); i.heroKey = HeroNames[h]; i.button = buy; i.costLabel = Label("cost", buy); });
+				OnClick(buy, Add<HeroItem>(carousel[h], i => { i.cost = 500 * (h + 1); i.heroKey = HeroNames[h]; i.button = buy; i.costLabel = Label("cost", buy); }).Aquire);
 			}
 		}
 		GameObject tick = Sprite("tick", heroMenu, 0, 100, null, false);
@@ -134,7 +136,10 @@ public static partial class Scenes
 		GameObject shop = Go("BuyMoreSpecials", ui);
 		Panel(shop, 0, -1500, dim);
 		ChargesShop charges = Add<ChargesShop>(shop, c => { c.smallCost = 100; c.smallCount = 5; c.mediumCost = 200; c.mediumCount = 12; c.largeCost = 400; c.largeCount = 20; });
-		UISprite x5 = Sprite("x5", shop).GetComponent<UISprite>(), x12 = Sprite("x12", shop).GetComponent<UISprite>(), x20 = Sprite("x20", shop).GetComponent<UISprite>();
+		UISprite x5 = Button("x5", shop, -150).GetComponent<UISprite>(), x12 = Button("x12", shop).GetComponent<UISprite>(), x20 = Button("x20", shop, 150).GetComponent<UISprite>();
+		OnClick(x5.gameObject, charges.BuySmall);
+		OnClick(x12.gameObject, charges.BuyMedium);
+		OnClick(x20.gameObject, charges.BuyLarge);
 		GameObject shopClose = Button("0.close", shop, 180, 300);
 		Add<buton_back_meniuPP>(shopClose);
 
@@ -169,9 +174,10 @@ public static partial class Scenes
 		{
 			ranks[r] = Go(rankNames[r], heroMenu, -150 + 100 * r, -350);
 			GameObject selected = Sprite("1." + rankNames[r] + "_selected", ranks[r], 0, 0, null, r == 0);
+			GameObject tab = Button("2." + rankNames[r] + "_deselected", ranks[r]);
 			if (r > 0)
-				Add<HeroRank>(selected, k => { k.description = selected.name.Substring(2, selected.name.Length - 11); k.descriptionLabel = description; k.myRank = (HeroRankClassification)Enum.Parse(typeof(HeroRankClassification), k.description); });
-			Button("2." + rankNames[r] + "_deselected", ranks[r]).SetActive(r != 0);
+				OnClick(tab, Add<HeroRank>(selected, k => { k.description = selected.name.Substring(2, selected.name.Length - 11); k.descriptionLabel = description; k.myRank = (HeroRankClassification)Enum.Parse(typeof(HeroRankClassification), k.description); }).EnableDescription);
+			tab.SetActive(r != 0);
 		}
 		foreach (GameObject rank in ranks)
 			Add<select_rank>(rank.transform.GetChild(1).gameObject, s => { s.hero_rotation = heroMenu; s.about = ranks[0]; s.lieut = ranks[1]; s.major = ranks[2]; s.general = ranks[3]; });
@@ -227,7 +233,10 @@ public static partial class Scenes
 		GameObject getCoins = Go("5.11.GetMoreCoins", ui), coinsTitle = Go("coins_title", ui);
 		Panel(getCoins, 1500, 0, dim);
 		Panel(coinsTitle, 1500, 0, dim);
-		Add<IAP>(getCoins, i => { i.iapKey = "key"; i.firstSku = "coins1"; i.secondSku = "coins2"; i.thirdSku = "coins3"; });
+		IAP iap = Add<IAP>(getCoins, i => { i.iapKey = "key"; i.firstSku = "coins1"; i.secondSku = "coins2"; i.thirdSku = "coins3"; });
+		OnClick(Button("coins1", getCoins, -150), iap.PurchaseFirst);
+		OnClick(Button("coins2", getCoins), iap.PurchaseSecond);
+		OnClick(Button("coins3", getCoins, 150), iap.PurchaseThird);
 		GameObject coinsBack = Button("back", getCoins);
 		Panel(coinsBack, 200, 100, dim);
 		GameObject[] coinButtons = new GameObject[3];
@@ -285,7 +294,8 @@ public static partial class Scenes
 		GameObject inviteButton = Button("invite", logFB, 0, 0), shareButton = Button("share", logFB, 0, -100);
 		invite_fb invite = Add<invite_fb>(inviteButton, i => { i.settings_btn = fbLogin; i.login = login; });
 		Add<share_fb>(shareButton, s => s.settings_btn = fbLogin);
-		Add<MoneyGain>(Button("like", logFB, 0, -200), m => m.settings_btn = fbLogin);
+		GameObject like = Button("like", logFB, 0, -200);
+		OnClick(like, Add<MoneyGain>(like, m => m.settings_btn = fbLogin).LikeOurPage);
 		Add<FbMenus>(logFB, f => { f.loginButon = Login(Button("login", logFB)).gameObject; f.inviteButton = inviteButton; f.shareButton = shareButton; f.inviteScript = invite; });
 		Add<buton_back_world>(Button("back", gameplay, 180, 300), b => { b.coins1 = gameInfo; b.coins2 = logFB; b.coins3 = gameplay; });
 		Add<Sound_off>(Button("sound", gameplay, 0, 100), s => { s.off_btn_name = "sound_off"; s.on_btn_name = "sound_on"; s.button_background = s.GetComponent<UISprite>(); s.x = sfx; s.label = Label("label", s.gameObject); });

@@ -40,11 +40,11 @@ public class HeroMenuTests
 
 		HeroItem second = At("UI Root/6.Hero/planeta/2. Rosu_Idle").GetComponent<HeroItem>(), third = At("UI Root/6.Hero/planeta/3. Verde_Idle").GetComponent<HeroItem>();
 		Assert.Equal("1000", second.costLabel.text);
-		second.Aquire();
+		Click("UI Root/6.Hero/planeta/2. Rosu_Idle/buy");
 		Assert.Equal(200, TheIndestructible.coins);
 		Assert.Equal(0, PlayerPrefs.GetInt("hero_locked_2. Rosu_Idle", 1));
 		Assert.False(second.button.activeSelf);
-		third.Aquire();
+		Click("UI Root/6.Hero/planeta/3. Verde_Idle/buy");
 		Assert.Equal(200, PlayerPrefs.GetInt("Coins_no"));
 		Assert.True(third.button.activeSelf);
 
@@ -71,18 +71,16 @@ public class HeroMenuTests
 		ToMenu(("starsAquired", 260));
 		Click("UI Root/1.MeniuPP/7.Hero");
 		Engine.Frame();
+		UILabel description = At("UI Root/6.Hero/description").GetComponent<UILabel>();
 		Click("UI Root/6.Hero/General/2.General_deselected");
 		Assert.False(hero_menu_rotation.rotation_permition);
+		Assert.Equal("General 260 of 400 required(locked)", description.text);
 		string[] ranks = { "About", "Lieut", "Major", "General" };
 		Assert.Equal(new[] { false, false, false, true }, ranks.Select(r => At("UI Root/6.Hero/" + r).transform.GetChild(0).gameObject.activeSelf));
 		Assert.Equal(new[] { true, true, true, false }, ranks.Select(r => At("UI Root/6.Hero/" + r).transform.GetChild(1).gameObject.activeSelf));
 		Engine.Frames(13);
 		Assert.True(hero_menu_rotation.rotation_permition);
-
-		UILabel description = At("UI Root/6.Hero/description").GetComponent<UILabel>();
-		At("UI Root/6.Hero/General/1.General_selected").GetComponent<HeroRank>().EnableDescription();
-		Assert.Equal("General 260 of 400 required(locked)", description.text);
-		At("UI Root/6.Hero/Major/1.Major_selected").GetComponent<HeroRank>().EnableDescription();
+		Click("UI Root/6.Hero/Major/2.Major_deselected");
 		Assert.Equal("Major 260 of 250 required(unlocked)", description.text);
 	}
 
@@ -108,11 +106,11 @@ public class HeroMenuTests
 		Assert.Equal((2, 2), (charges.heroIndex, charges.abilitySlot));
 		Assert.Equal("hero2_sp2_12", At("UI Root/BuyMoreSpecials/x12").GetComponent<UISprite>().spriteName);
 
-		charges.BuySmall();
+		Click("UI Root/BuyMoreSpecials/x5");
 		Assert.Equal((8, 400), (TheIndestructible.bomb2, TheIndestructible.coins));
-		charges.BuyLarge();
+		Click("UI Root/BuyMoreSpecials/x20");
 		Assert.Equal((28, 0), (PlayerPrefs.GetInt("bomb2"), PlayerPrefs.GetInt("Coins_no")));
-		charges.BuyMedium();
+		Click("UI Root/BuyMoreSpecials/x12");
 		Assert.Equal((28, 0), (TheIndestructible.bomb2, TheIndestructible.coins));
 		Engine.Frame();
 		Assert.Equal("28", At("UI Root/6.Hero/2.super_special/charges").GetComponent<UILabel>().text);

@@ -94,8 +94,8 @@ public class ServicesTests : IDisposable
 			Assert.Equal(new[] { "coins3" }, consumed);
 			Assert.Equal(200, Coins);
 
-			foreach (string buy in new[] { "PurchaseFirst", "PurchaseSecond", "PurchaseThird" })
-				panel.SendMessage(buy);
+			foreach (string buy in new[] { "coins1", "coins2", "coins3" })
+				Click("UI Root/5.11.GetMoreCoins/" + buy);
 			Assert.Equal(200, Coins);
 			GoogleIAB.CompletePurchase("coins1");
 			Assert.Equal(1700, Coins);
@@ -309,7 +309,7 @@ public class ServicesTests : IDisposable
 		GameObject like = At(LogFB + "/like");
 		for (int i = 0; i < 2; i++)
 		{
-			like.SendMessage("LikeOurPage");
+			like.SendMessage("OnClick");
 			Assert.Equal("http://facebook.com/FACEBOOK_PAGE_ID", Engine.OpenedUrls.Last());
 			Engine.Broadcast("OnApplicationPause", true);
 			Engine.Broadcast("OnApplicationPause", false);
@@ -332,11 +332,11 @@ public class ServicesTests : IDisposable
 		Click(LogFB + "/invite");
 
 		GameObject like = At(LogFB + "/like");
-		like.SendMessage("LikeOurPage");
+		like.SendMessage("OnClick");
 		Engine.Broadcast("OnApplicationPause", false);
 		ann.LikedPages.Add("FACEBOOK_PAGE_ID");
 		FB.NextError = "An unknown error occurred";
-		like.SendMessage("LikeOurPage");
+		like.SendMessage("OnClick");
 		Engine.Broadcast("OnApplicationPause", false);
 		Assert.Equal(200, Coins);
 		Assert.Equal(0, PlayerPrefs.GetInt("page_liked"));
