@@ -1,9 +1,9 @@
 // 3.level as the engine loads it: the field, walls, cannon with its bubble prefab, HUD, labels,
 // the special buttons with the four power folders, the permission areas, pause, the Win, Lose and
-// Pause modals with their buttons, the arcade descent and the level start. Screen 480x800 shows
-// x -4.5..4.5, y -0.5..14.5: the top row at y 12.5 (puzzle) or 23.4 (arcade, the field above the
-// screen), the cannon at (0, 1.5), the bottom wall at 2.8; the cannon's bubbles wait at z -5.7,
-// the areas touched are in front of them.
+// Pause modals with their buttons, the arcade descent and the level start. CameraScale fits the
+// 480x800 screen to x -4.625..4.625 with its top at field_top, y 14.5: the top row at y 12.5
+// (puzzle) or 23.4 (arcade, the field above the screen), the cannon at (0, 1.5), the bottom wall at
+// 2.8; the cannon's bubbles wait at z -5.7, the areas touched are in front of them.
 using UnityEngine;
 
 public static partial class Scenes
@@ -35,7 +35,8 @@ public static partial class Scenes
 		GameObject Prefab(string name, string tag = null) { return Engine.Prefab(Go(name, null, 0, 0, tag)); }
 
 		GameObject camObject = Go("Main Camera", null, 0, 7, "MainCamera");
-		Camera maincam = Add<Camera>(camObject, c => { c.orthographicSize = 7.5f; c.depth = 2; });
+		Camera maincam = Add<Camera>(camObject, c => c.depth = 2);
+		Add<CameraScale>(Go("field_top", null, 0, 14.5f), s => s.maincam = maincam);
 		GameObject uiObject = Go("UI Camera");
 		Camera uicam = Add<Camera>(uiObject, c => c.depth = 3);
 		Go("Anchor", uiObject);

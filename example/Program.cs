@@ -1,6 +1,7 @@
 // The example start: does the host's part (builds the scenes, runs the frames, feeds the touches)
 // and plays one level as a player does: mode, world, level, then the screen points to shoot at.
 // dotnet run --project example -- puzzle 1 1 240,700 100,650
+// dotnet run --project example -- generate   (prints a random level in the level file form)
 using System;
 using System.Linq;
 using UnityEngine;
@@ -11,6 +12,16 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] == "generate")
+		{
+			Scenes.Boot("Generator", Environment.TickCount);
+			Engine.Frame();
+			return 0;
+		}
+		// the score server stand-in answers the level modal and a win's upload
+		ScoreServer scores = new ScoreServer();
+		scores.Start();
+		Environment.SetEnvironmentVariable("WWW_HOSTS", "scores.example=" + scores.Address);
 		bool arcade = args.Length > 0 && args[0] == "arcade";
 		string world = "w" + (args.Length > 1 ? args[1] : "1"), level = args.Length > 2 ? args[2] : "1";
 		// saved progress up to the chosen level, so its button is the one open on the map

@@ -16,11 +16,12 @@ public static partial class Scenes
 	/// sets its own.</summary>
 	public static Dictionary<string, string> LevelText = new Dictionary<string, string>();
 
-	/// <summary>Starts the game: the engine hands every scene load to Build.</summary>
-	public static void Boot()
+	/// <summary>Starts the game (or another scene, with a seed for Random): the engine hands every
+	/// scene load to Build.</summary>
+	public static void Boot(string scene = "0.Loading", int seed = 1)
 	{
 		Engine.SceneBuilder = Build;
-		Engine.Boot("0.Loading");
+		Engine.Boot(scene, seed);
 	}
 
 	public static void Build(string scene)
@@ -30,6 +31,8 @@ public static partial class Scenes
 			case "0.Loading": Loading(); break;
 			case "2.meniuri": Menu(); break;
 			case "3.level": Level(); break;
+			// a level designer's scene: Generator logs a random level when it starts
+			case "Generator": Add<Generator>(Go("Generator")); break;
 		}
 	}
 
@@ -116,6 +119,7 @@ public static partial class Scenes
 		GameObject bar = Go("progress");
 		UISlider slider = Add<UISlider>(bar);
 		Add<loading>(Go("loading"), l => { l.progressbar = bar; l.level_name = "2.meniuri"; });
+		Add<friends_score>(Go("friends_score"));
 	}
 
 	/// <summary>A level's scoreboard: the best three, the player's own best, the login button

@@ -17,6 +17,7 @@ public class stats : MonoBehaviour {
 		
 		coinz = Coins;
 		scorez = Score;
+		levelz = Level;
 
 		Level.text = TheIndestructible.bubblesPerLevel.ToString();
 	}
@@ -24,6 +25,7 @@ public class stats : MonoBehaviour {
 	// fetch coins and scor in update
 	public static void ChangeStuff ()
 	{
+		levelz.text=TheIndestructible.bubblesPerLevel.ToString();
 		if(coinz.text!=TheIndestructible.coins.ToString())
 		{
 			coinz.text=TheIndestructible.coins.ToString();

@@ -58,7 +58,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Loads the named scene at once (the start of the game).</summary>
-		public static void Boot(string scene) { Reset(); LoadNow(scene); }
+		public static void Boot(string scene, int seed = 1) { Reset(seed); LoadNow(scene); }
 
 		/// <summary>Builds objects as a scene's part: no Awake until the action returns.</summary>
 		public static void Build(Action build)

@@ -61,34 +61,21 @@ public class HudTests
 	[Fact]
 	public void LevelHudBouncesOnChangesRefreshesItsLabelsAndFitsTheCamera()
 	{
-		ToMenu();
+		Play.Start(1, 1, 1, Play.Puzzle("11"));
 		Camera camera = Camera.main;
-		GameObject hud = null, coin = null, game = null;
-		UILabel coins = null, score = null;
+		Assert.Equal(9.25f * 800 / 480 / 2, camera.orthographicSize, 4);
+		Assert.Equal(14.5f - 9.25f * 800 / 480 / 2, camera.transform.position.y, 4);
+		Assert.Equal(0, camera.transform.position.x);
+		GameObject hud = GameObject.Find("HUD"), coin = GameObject.Find("coin");
+		UILabel coins = GameObject.Find("Coins").GetComponent<UILabel>(), score = GameObject.Find("Score").GetComponent<UILabel>();
 		Engine.Build(() =>
 		{
-			hud = new GameObject("stats");
-			hud.transform.position = new Vector3(0, 500, 0);
-			coin = new GameObject("coin");
-			coin.AddComponent<Bounciness>();
-			coins = new GameObject("coins").AddComponent<UILabel>();
-			score = new GameObject("score").AddComponent<UILabel>();
-			score.gameObject.AddComponent<Bounciness>();
-			BounceCoin bounce = hud.AddComponent<BounceCoin>();
-			bounce.coinRelatedAssets = new[] { coin };
-			bounce.score = score.gameObject;
-			stats s = hud.AddComponent<stats>();
-			s.bounciness_m = bounce; s.Coins = coins; s.Score = score; s.Level = new GameObject("level").AddComponent<UILabel>();
-			game = new GameObject("game");
 			scor_CoinsNr labels = hud.AddComponent<scor_CoinsNr>();
-			labels.Game = game; labels.Coins_no = new GameObject("coins_no").AddComponent<UILabel>(); labels.Scor_no = new GameObject("scor_no").AddComponent<UILabel>();
+			labels.Game = new GameObject("game"); labels.Coins_no = new GameObject("coins_no").AddComponent<UILabel>(); labels.Scor_no = new GameObject("scor_no").AddComponent<UILabel>();
 			camera.gameObject.AddComponent<GUIText>();
 			camera.gameObject.AddComponent<scorul_cfr>().maincam = camera;
-			hud.AddComponent<CameraScale>().maincam = camera;
 		});
-		Engine.Frame();
-		Assert.Equal(9.25f * 800 / 480 / 2, camera.orthographicSize, 4);
-		Assert.Equal(new Vector3(0, 500 - 9.25f * 800 / 480 / 2, -30), camera.transform.position);
+		Engine.Frames(40); // the level start's bounces end
 
 		TheIndestructible.coins = 230;
 		stats.scorul = 42;

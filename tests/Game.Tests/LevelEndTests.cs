@@ -147,8 +147,7 @@ public class LevelEndTests : System.IDisposable
 		System.Console.SetOut(log);
 		try
 		{
-			Engine.Reset(7);
-			Engine.Build(() => new GameObject("Generator").AddComponent<Generator>());
+			Scenes.Boot("Generator", 7);
 			Engine.Frame();
 		}
 		finally { System.Console.SetOut(console); }

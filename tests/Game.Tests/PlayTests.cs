@@ -38,8 +38,8 @@ static class Play
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "3.level" && Cannon_Actions.bubbleStopped, 200));
 	}
 
-	/// <summary>The screen point over a world point (camera at y 7 showing 15 units of height).</summary>
-	internal static Vector2 Screen(float x, float y) { return new Vector2((x / 9 + 0.5f) * 480, ((y - 7) / 15 + 0.5f) * 800); }
+	/// <summary>The screen point over a world point, through the level's camera.</summary>
+	internal static Vector2 Screen(float x, float y) { Vector3 v = Camera.main.WorldToViewportPoint(new Vector3(x, y, 0)); return new Vector2(v.x * 480, v.y * 800); }
 
 	/// <summary>A touch that begins at one world point and is released at another.</summary>
 	internal static void Touch(Vector2 from, Vector2 to)
@@ -106,6 +106,7 @@ public class PlayTests : System.IDisposable
 		Assert.Equal(GameObject.Find("heroes").transform, GameObject.FindGameObjectWithTag("hero").transform.parent);
 		Assert.Equal("00000", GameObject.Find("Score").GetComponent<UILabel>().text);
 		Assert.Equal("200", GameObject.Find("Coins").GetComponent<UILabel>().text);
+		Assert.Equal("66", GameObject.Find("Level").GetComponent<UILabel>().text);
 		Assert.Equal("hero1_sp1", GameObject.Find("special1").GetComponent<UISprite>().spriteName);
 		Assert.Empty(Engine.Errors);
 	}

@@ -423,8 +423,6 @@ public class ServicesTests : IDisposable
 		ToMenu(ann);
 		LogIn();
 		ScoreBoard.world = "w1"; ScoreBoard.level = "2";
-		Engine.Build(() => new GameObject("friends_score").AddComponent<friends_score>());
-		Engine.Frame();
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
