@@ -9,7 +9,7 @@ public static partial class Scenes
 	/// <summary>The carousel heroes, named as their unlock keys (hero_locked_ + name).</summary>
 	static readonly string[] HeroNames = { "1. Turcoaz_Idle", "2. Rosu_Idle", "3. Verde_Idle", "4. Galben_Idle", "5. Mov_Idle", "6. Portocaliu_Idle" };
 
-	/// <summary>A level's button on the shown world map (world w1..w3, level 1..5).</summary>
+	/// <summary>A level's button on the shown world map (world w1..w3, level 1..100).</summary>
 	public static GameObject LevelButton(string world, int level)
 	{
 		foreach (GameObject w in GameObject.FindGameObjectsWithTag("world"))

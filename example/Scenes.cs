@@ -156,18 +156,19 @@ public static partial class Scenes
 	}
 
 	/// <summary>A world of the map: two markers, its number and its separator; the first marker
-	/// holds two planets with the world's five level buttons (a level sprite as child 0).</summary>
+	/// holds twenty planets of five level buttons each, the world's hundred levels (a level sprite
+	/// as child 0).</summary>
 	static GameObject World()
 	{
 		GameObject w = Go("w1", null, 0, 0, "world");
 		GameObject planets = Go("marker0", w);
 		Add<level_sprite_changer>(planets);
 		GameObject planet = null;
-		for (int n = 1; n <= 5; n++)
+		for (int n = 1; n <= 100; n++)
 		{
-			if (n == 1 || n == 4)
-				Add<UISprite>(planet = Go("planet" + (n + 2) / 3, planets, n == 1 ? -100 : 100));
-			GameObject level = Go(n.ToString(), planet, 0, 100 * n);
+			if (n % 5 == 1)
+				Add<UISprite>(planet = Go("planet" + (n + 4) / 5, planets, 200 * (n / 5)));
+			GameObject level = Go(n.ToString(), planet, 0, 100 * ((n - 1) % 5 + 1));
 			Add<UISprite>(Go("sprite", level));
 			Add<UIButton>(level);
 			Add<start_level>(level);

@@ -58,7 +58,7 @@ public class buton_next_level : MonoBehaviour {
 		else if (TheIndestructible.index_cu_nivel==101){
 			lumeplus=AflareLume(lumea);
 			// World 3 has no successor, so going past its last level returns to the menu.
-			if(lumeplus<3){
+			if(lumeplus<=3){
 			TheIndestructible.world="w"+lumeplus.ToString();
 			TheIndestructible.index_cu_nivel=1;
 			TheIndestructible.currentLevel=TheIndestructible.index_cu_nivel.ToString();

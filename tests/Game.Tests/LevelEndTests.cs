@@ -55,6 +55,26 @@ public class LevelEndTests : System.IDisposable
 	}
 
 	[Fact]
+	public void NextAfterAWorldsLastLevelPlaysTheNextWorldAndAfterTheLastTheMenu()
+	{
+		string world = string.Concat(Enumerable.Repeat(Play.Puzzle("11"), 100));
+		Play.Start(1, 1, 100, world);
+		Win();
+		GameObject.Find("buton_next_level").SendMessage("OnPress", true);
+		Assert.Equal(("w2", "1"), (PlayerPrefs.GetString("last_world"), PlayerPrefs.GetString("last_lvl_unlocked")));
+		Engine.Frames(2);
+		Assert.True(Engine.RunUntil(() => Cannon_Actions.bubbleStopped && !TheIndestructible.meniu_pauza, 60));
+		Assert.Equal(("1", "w2"), (TheIndestructible.currentLevel, TheIndestructible.world));
+		Assert.Equal(Scenes.LevelText["lvl2"].Split('\n')[0], TheIndestructible.linie[0]);
+
+		Play.Start(1, 3, 100, world);
+		Win();
+		GameObject.Find("buton_next_level").SendMessage("OnPress", true);
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "2.meniuri", 60));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void PauseHoldsTheShotResumeAndTheBackKeyToggleIt()
 	{
 		Play.Start(1, 1, 1, Play.Puzzle("11"));
