@@ -58,14 +58,14 @@ public class LevelEndTests : System.IDisposable
 	public void NextAfterAWorldsLastLevelPlaysTheNextWorldAndAfterTheLastTheMenu()
 	{
 		string world = string.Concat(Enumerable.Repeat(Play.Puzzle("11"), 100));
-		Play.Start(1, 1, 100, world);
+		Play.Start(1, 2, 100, world);
 		Win();
 		GameObject.Find("buton_next_level").SendMessage("OnPress", true);
-		Assert.Equal(("w2", "1"), (PlayerPrefs.GetString("last_world"), PlayerPrefs.GetString("last_lvl_unlocked")));
+		Assert.Equal(("w3", "1"), (PlayerPrefs.GetString("last_world"), PlayerPrefs.GetString("last_lvl_unlocked")));
 		Engine.Frames(2);
 		Assert.True(Engine.RunUntil(() => Cannon_Actions.bubbleStopped && !TheIndestructible.meniu_pauza, 60));
-		Assert.Equal(("1", "w2"), (TheIndestructible.currentLevel, TheIndestructible.world));
-		Assert.Equal(Scenes.LevelText["lvl2"].Split('\n')[0], TheIndestructible.linie[0]);
+		Assert.Equal(("1", "w3"), (TheIndestructible.currentLevel, TheIndestructible.world));
+		Assert.Equal(Scenes.LevelText["lvl3"].Split('\n')[0], TheIndestructible.linie[0]);
 
 		Play.Start(1, 3, 100, world);
 		Win();
