@@ -17,6 +17,10 @@ public static class Program
 		PlayerPrefs.SetInt("first_play", 1);
 		PlayerPrefs.SetString(arcade ? "last_world_arc" : "last_world", world);
 		PlayerPrefs.SetString(arcade ? "last_lvl_unlocked_arc" : "last_lvl_unlocked", level);
+		// the Facebook pictures' address answered by a stand-in on this machine
+		PictureServer pictures = new PictureServer();
+		pictures.Start();
+		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + ";graph.facebook.com=" + pictures.Address);
 		Scenes.Boot();
 		Engine.RunUntil(() => Application.loadedLevelName == "2.meniuri", 100);
 		Engine.Frame();

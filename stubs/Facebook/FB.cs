@@ -1,9 +1,12 @@
 // Stand-in for the Facebook SDK's FB class: init, login of the account the host sets, graph
-// queries, app requests and feed posts, all answered from that account at once.
+// queries, app requests and feed posts, answered from that account. Each call takes effect at
+// once, but its callback comes on the engine's next frame, as the SDK's answers do, never inside
+// the call.
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using Facebook;
+using UnityEngine;
 
 public delegate void InitDelegate();
 public delegate void HideUnityDelegate(bool isGameShown);
@@ -36,7 +39,7 @@ public static class FB
 	{
 		if (onInitComplete != null)
 		{
-			onInitComplete();
+			Engine.NextFrame(() => onInitComplete());
 		}
 	}
 
@@ -161,7 +164,8 @@ public static class FB
 	{
 		if (callback != null)
 		{
-			callback(new FBResult(text, error));
+			FBResult result = new FBResult(text, error);
+			Engine.NextFrame(() => callback(result));
 		}
 	}
 }

@@ -23,6 +23,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
+		static List<Action> nextFrame = new List<Action>();
 		static List<GameObject> pendingActivation;
 		static string pendingLoad;
 		static AsyncOperation pendingAsync;
@@ -36,8 +37,9 @@ namespace UnityEngine
 		internal static readonly HashSet<string> guiClicks = new HashSet<string>();
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
-		/// <summary>Forgets every object, coroutine and input; PlayerPrefs stay. Live scripts get
-		/// OnDisable first, as when the player quits, so none stays hooked to a plug-in's events.</summary>
+		/// <summary>Forgets every object, coroutine, waiting answer and input; PlayerPrefs stay.
+		/// Live scripts get OnDisable first, as when the player quits, so none stays hooked to a
+		/// plug-in's events.</summary>
 		public static void Reset(int seed = 1)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
@@ -48,7 +50,7 @@ namespace UnityEngine
 				}
 			foreach (GameObject go in objects)
 				go.destroyed = true;
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); doomed.Clear();
+			objects.Clear(); behaviours.Clear(); coroutines.Clear(); doomed.Clear(); nextFrame.Clear();
 			pendingActivation = null; pendingLoad = null; pendingAsync = null;
 			Time.time = Time.realtimeSinceStartup = fixedAccumulator = 0; Time.frameCount = 0; Time.timeScale = 1;
 			sceneName = ""; random = new System.Random(seed);
@@ -133,6 +135,11 @@ namespace UnityEngine
 			}
 			Time.deltaTime = delta;
 			Time.time += delta;
+			List<Action> due = nextFrame;
+			nextFrame = new List<Action>();
+			foreach (Action action in due)
+				try { action(); }
+				catch (Exception e) { Debug.LogException(e); }
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.live && !b.started)
 				{
@@ -171,6 +178,10 @@ namespace UnityEngine
 				LoadNow(scene);
 			}
 		}
+
+		/// <summary>Runs a plug-in's answer on the next frame, before Start and Update, as the
+		/// answer to a call reaches the scripts in Unity.</summary>
+		internal static void NextFrame(Action answer) { nextFrame.Add(answer); }
 
 		static void ForLive(string message)
 		{

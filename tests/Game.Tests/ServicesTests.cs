@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -9,21 +11,24 @@ using Xunit;
 using static MenuTests;
 
 /// <summary>The jobs on the phone's services (PROJECT.md 6-9), run through 2.meniuri as the host
-/// builds it; each test has its own score server, which also answers the profile picture URLs.</summary>
+/// builds it; each test has its own score server and picture server.</summary>
 public class ServicesTests : IDisposable
 {
 	readonly ScoreServer server = new ScoreServer();
+	readonly PictureServer pictures = new PictureServer();
 	readonly string hosts = Environment.GetEnvironmentVariable("WWW_HOSTS");
 
 	public ServicesTests()
 	{
 		server.Start();
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "scores.example=" + server.Address + ";graph.facebook.com=" + server.Address);
+		pictures.Start();
+		Environment.SetEnvironmentVariable("WWW_HOSTS", "scores.example=" + server.Address + ";graph.facebook.com=" + pictures.Address);
 	}
 
 	public void Dispose()
 	{
 		server.Stop();
+		pictures.Stop();
 		Environment.SetEnvironmentVariable("WWW_HOSTS", hosts);
 	}
 
@@ -42,13 +47,22 @@ public class ServicesTests : IDisposable
 		Engine.Frame();
 	}
 
-	/// <summary>Ann (id 1) with friends Bob (2) and Cid (3).</summary>
+	/// <summary>Ann (id 1) with friends Bob (2) and Cid (3), Ann and Bob with pictures.</summary>
 	static FacebookAccount Ann()
 	{
 		FacebookAccount ann = new FacebookAccount("1", "Ann");
 		ann.Friends["2"] = "Bob";
 		ann.Friends["3"] = "Cid";
+		ann.Pictures["1"] = Encoding.UTF8.GetBytes("ann.jpg");
+		ann.Pictures["2"] = Encoding.UTF8.GetBytes("bob.jpg");
 		return ann;
+	}
+
+	/// <summary>The bytes a picture widget shows, as text; null with none.</summary>
+	static string Picture(string path)
+	{
+		Texture shown = At(path).GetComponent<UITexture>().mainTexture;
+		return shown == null ? null : Encoding.UTF8.GetString((byte[])typeof(Texture2D).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown));
 	}
 
 	const string LogFB = "UI Root/5.12.LogFB";
@@ -221,6 +235,7 @@ public class ServicesTests : IDisposable
 		Assert.Equal("Ann", initiere_fb.userul_logat);
 		Assert.Equal(new[] { false, true }, new[] { picture.activeSelf, texture.activeSelf });
 		Assert.Equal(new[] { "modal_btn_facebookLogout", "modal_btn_facebookLogout_pressed" }, new[] { look.normalSprite, look.pressedSprite });
+		Assert.True(Engine.RunUntil(() => Picture("UI Root/5.10.GameInfo/texture") == "ann.jpg", 3000));
 
 		info.SendMessage("OnClick");
 		Assert.Equal("Logout called", initiere_fb.status);
@@ -251,6 +266,8 @@ public class ServicesTests : IDisposable
 		info.SendMessage("OnClick"); // no account: cancelled
 		Engine.Frames(60);
 		Assert.False(FB.IsLoggedIn);
+		OpenSettings("2.facebook"); // its check retries the failed friends query on each answer
+		Engine.Frames(60);
 
 		FB.Account = Ann();
 		Engine.Reachability = NetworkReachability.NotReachable;
@@ -265,6 +282,7 @@ public class ServicesTests : IDisposable
 		Assert.False(initiere_fb.isLoggedIn);
 		Assert.Equal(shown, details.text);
 		Assert.Equal(look, info.GetComponent<UIButton>().normalSprite);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -273,8 +291,10 @@ public class ServicesTests : IDisposable
 		ToMenu(Ann());
 		LogIn();
 		Click(LogFB + "/invite");
+		Engine.Frame();
 		Assert.Equal(200 + LP_AdsManager.inviteVal, Coins);
 		Click(LogFB + "/invite");
+		Engine.Frame();
 		Assert.Equal(200 + LP_AdsManager.inviteVal, Coins);
 	}
 
@@ -313,6 +333,7 @@ public class ServicesTests : IDisposable
 			Assert.Equal("http://facebook.com/FACEBOOK_PAGE_ID", Engine.OpenedUrls.Last());
 			Engine.Broadcast("OnApplicationPause", true);
 			Engine.Broadcast("OnApplicationPause", false);
+			Engine.Frame();
 			Assert.Equal(200 + LP_AdsManager.likeValue, Coins);
 		}
 	}
@@ -338,6 +359,7 @@ public class ServicesTests : IDisposable
 		FB.NextError = "An unknown error occurred";
 		like.SendMessage("LikeOurPage");
 		Engine.Broadcast("OnApplicationPause", false);
+		Engine.Frame();
 		Assert.Equal(200, Coins);
 		Assert.Equal(0, PlayerPrefs.GetInt("page_liked"));
 		Assert.Empty(Engine.Errors);
@@ -345,8 +367,9 @@ public class ServicesTests : IDisposable
 
 	// ---- job 9: scoreboard ----
 
-	static UILabel Label(string path) { return At("UI Root/2.LevelModal/modal/" + path).GetComponent<UILabel>(); }
-	static string Sprite(string path) { return At("UI Root/2.LevelModal/modal/" + path).GetComponent<UISprite>().spriteName; }
+	const string Modal = "UI Root/2.LevelModal/modal/";
+	static UILabel Label(string path) { return At(Modal + path).GetComponent<UILabel>(); }
+	static string Sprite(string path) { return At(Modal + path).GetComponent<UISprite>().spriteName; }
 	static string Stars(string place) { return string.Join(",", new[] { "star1", "star2", "star3" }.Select(s => Sprite(place + "/" + s) == "bigStar_full" ? 1 : 0)); }
 
 	/// <summary>Puzzle, then level 1 of world 1 on the map: the level modal.</summary>
@@ -370,13 +393,17 @@ public class ServicesTests : IDisposable
 		Assert.Equal(new[] { "9000", "7000", "5000" }, new[] { "first", "second", "third" }.Select(p => Label(p + "/points").text));
 		Assert.Equal(new[] { "1,1,1", "1,0,0", "1,1,0" }, new[] { "first", "second", "third" }.Select(Stars));
 		Assert.Equal(new[] { "fbFriend", null, null }, new[] { "first", "second", "third" }.Select(p => Sprite(p + "/friend")));
+		Assert.True(Engine.RunUntil(() => Picture(Modal + "first/picture") != null && Picture(Modal + "third/picture") != null, 3000));
 		Assert.Equal(new[] { "Bob", "", "Ann" }, new[] { "first", "second", "third" }.Select(p => Label(p + "/name").text));
+		Assert.Equal(new[] { "bob.jpg", null, "ann.jpg" }, new[] { "first", "second", "third" }.Select(p => Picture(Modal + p + "/picture")));
 		Assert.Equal("5000", Label("score").text);
 
 		ScoreBoard.SaveScore(8000, 3);
 		Assert.True(Engine.RunUntil(() => Label("score").text == "8000", 3000));
 		Assert.Equal(8000, PlayerPrefs.GetInt("lvl 1w11"));
 		Assert.Equal(new[] { "9000", "8000", "7000" }, new[] { "first", "second", "third" }.Select(p => Label(p + "/points").text));
+		// the unknown id 7 now third: its 404 takes Ann's picture back to none
+		Assert.True(Engine.RunUntil(() => Picture(Modal + "second/picture") == "ann.jpg" && Picture(Modal + "third/picture") == null, 3000));
 		Assert.Equal("Ann", Label("second/name").text);
 	}
 
