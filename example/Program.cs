@@ -18,20 +18,19 @@ public static class Program
 			Engine.Frame();
 			return 0;
 		}
-		// the score server stand-in answers the level modal and a win's upload
+		// stand-ins on this machine answer the score server (the level modal, a win's upload) and
+		// the Facebook pictures' address
 		ScoreServer scores = new ScoreServer();
+		PictureServer pictures = new PictureServer();
 		scores.Start();
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "scores.example=" + scores.Address);
+		pictures.Start();
+		Environment.SetEnvironmentVariable("WWW_HOSTS", "scores.example=" + scores.Address + ";graph.facebook.com=" + pictures.Address);
 		bool arcade = args.Length > 0 && args[0] == "arcade";
 		string world = "w" + (args.Length > 1 ? args[1] : "1"), level = args.Length > 2 ? args[2] : "1";
 		// saved progress up to the chosen level, so its button is the one open on the map
 		PlayerPrefs.SetInt("first_play", 1);
 		PlayerPrefs.SetString(arcade ? "last_world_arc" : "last_world", world);
 		PlayerPrefs.SetString(arcade ? "last_lvl_unlocked_arc" : "last_lvl_unlocked", level);
-		// the Facebook pictures' address answered by a stand-in on this machine
-		PictureServer pictures = new PictureServer();
-		pictures.Start();
-		Environment.SetEnvironmentVariable("WWW_HOSTS", Environment.GetEnvironmentVariable("WWW_HOSTS") + ";graph.facebook.com=" + pictures.Address);
 		Scenes.Boot();
 		Engine.RunUntil(() => Application.loadedLevelName == "2.meniuri", 100);
 		Engine.Frame();

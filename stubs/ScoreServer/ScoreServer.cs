@@ -4,12 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
-using System.Threading.Tasks;
 
-public class ScoreServer
+public class ScoreServer : LocalServer
 {
 	private class Score
 	{
@@ -20,32 +18,6 @@ public class ScoreServer
 
 	// Level key to the users' best scores there.
 	private readonly Dictionary<string, List<Score>> levels = new Dictionary<string, List<Score>>();
-	private HttpListener listener;
-
-	public int Port { get; private set; }
-
-	// Where the WWW host setting sends scores.example: "127.0.0.1:<port>", plain HTTP.
-	public string Address
-	{
-		get { return "127.0.0.1:" + Port; }
-	}
-
-	public void Start()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		listener = new HttpListener();
-		listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
-		listener.Start();
-		Task.Run(Serve);
-	}
-
-	public void Stop()
-	{
-		listener.Close();
-	}
 
 	// Keeps the user's score for the level when it beats the one kept; answers the best kept.
 	public string SetScore(string level, string userId, int points, int stars)
@@ -73,31 +45,7 @@ public class ScoreServer
 		}
 	}
 
-	private async Task Serve()
-	{
-		while (listener.IsListening)
-		{
-			HttpListenerContext context;
-			try
-			{
-				context = await listener.GetContextAsync();
-			}
-			catch (Exception)
-			{
-				return;
-			}
-			try
-			{
-				Handle(context);
-			}
-			catch (Exception e) when (e is HttpListenerException || e is IOException)
-			{
-				// The client went away; serve the next one.
-			}
-		}
-	}
-
-	private void Handle(HttpListenerContext context)
+	protected override void Handle(HttpListenerContext context)
 	{
 		int status = 200;
 		string reply;
