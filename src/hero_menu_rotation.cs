@@ -46,6 +46,9 @@ public class hero_menu_rotation : MonoBehaviour {
 			if(touch.phase == TouchPhase.Moved) {
 				MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y, 0));
 			}
+			// A tap or a swipe too short to turn the wheel frees it for the next touch.
+			if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && Mathf.Abs(MouseInitialPosition.x - MousePosition.x) <= 0.2f)
+				stop = true;
 		}
 		
 		if(!stop) {

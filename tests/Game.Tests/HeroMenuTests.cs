@@ -26,6 +26,12 @@ public class HeroMenuTests
 		GameObject tick = At("UI Root/6.Hero/tick");
 		Assert.True(tick.activeSelf);
 
+		// a tap first turns nothing and leaves the wheel to the next swipe
+		Engine.Touch(TouchPhase.Began, new Vector2(100, 400));
+		Engine.Frame();
+		Engine.Touch(TouchPhase.Ended, new Vector2(100, 400));
+		Engine.Frame();
+		Assert.Equal(1, rotation.i);
 		Swipe(300, 100);
 		Assert.True(Engine.RunUntil(() => rotation.i == 2, 60));
 		Engine.Frame();
