@@ -14,6 +14,8 @@ public class Bounciness : MonoBehaviour {
 	
 	public IEnumerator InitiateBounciness()
 	{
+		// A bounce still running starts over from the scale it began at, not from its squashed one.
+		if(shouldLerp || shouldLerpBack) transform.localScale = initialScale;
 		//Set all variables
 		counter = 0; 
 		shouldLerp = true;

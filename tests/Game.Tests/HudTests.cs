@@ -61,7 +61,7 @@ public class HudTests
 	[Fact]
 	public void LevelHudBouncesOnChangesRefreshesItsLabelsAndFitsTheCamera()
 	{
-		Play.Start(1, 1, 1, Play.Puzzle("11"));
+		Play.Start(1, 1, 1, Play.Puzzle("11000c", "00000c"));
 		Camera camera = Camera.main;
 		Assert.Equal(9.25f * 800 / 480 / 2, camera.orthographicSize, 4);
 		Assert.Equal(14.5f - 9.25f * 800 / 480 / 2, camera.transform.position.y, 4);
@@ -76,6 +76,9 @@ public class HudTests
 			camera.gameObject.AddComponent<scorul_cfr>().maincam = camera;
 		});
 		Engine.Frames(40); // the level start's bounces end
+		// one shot through two coins: the second restarts the coin's bounce, which still ends at its size
+		Play.Shoot(-0.15f, 12.5f);
+		Assert.Equal((202, Vector3.one), (TheIndestructible.coins, coin.transform.localScale));
 
 		TheIndestructible.coins = 230;
 		stats.scorul = 42;
