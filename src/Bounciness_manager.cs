@@ -30,13 +30,13 @@ public class Bounciness_manager : MonoBehaviour {
 	 //Set starting time
 		startTime = Time.time;
 		//Generate another random time
-		randomTime = Random.Range(3,6);
+		randomTime = Random.Range(3f,6f);
 		//Get the random number for Unity`s GameObject list - if it`s possible
 		randomNumber = Random.Range(0, gameObjects.Length);
 		
-		// Inactive picks are skipped, and start stays false, so bouncing stops until a Bounciness
-		// resets it.
+		// Inactive picks are skipped and the next pick waits another random time.
 		if(gameObjects[randomNumber].activeInHierarchy)
 			gameObjects[randomNumber].GetComponent<Bounciness>().StartCoroutine("InitiateBounciness");
+		else start = true;
 	}
 }
