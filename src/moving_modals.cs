@@ -128,6 +128,7 @@ public class moving_modals : MonoBehaviour {
 			if(background.GetComponent<UISprite>().alpha < 0.8f && tinierAlpha == false)
 				background.GetComponent<UISprite>().alpha += 0.05f;
 			else{
+				if(tinierAlpha == true) {greaterAlpha = false; break;}
 				background.GetComponent<BoxCollider>().enabled = true;
 				greaterAlpha = false;
 				background.GetComponent<UISprite>().alpha = 0.8f;
