@@ -52,6 +52,13 @@ public class LevelEndTests : System.IDisposable
 		Assert.Equal(GameObject.Find("heroes").transform, hero.transform.parent);
 		Assert.Null(GameObject.Find("7.Win"));
 		Assert.Empty(Engine.Errors);
+
+		// arcade keeps its own unlock, in world 2 as well
+		Play.Start(2, 2, 1, Play.Arcade("11"));
+		Play.Shoot(-2.31f, 8.4f);
+		Assert.True(Engine.RunUntil(() => GameObject.Find("7.Win") && GameObject.Find("7.Win").transform.localPosition.y == 0, 60));
+		GameObject.Find("buton_next_level").SendMessage("OnPress", true);
+		Assert.Equal(("w2", "2"), (PlayerPrefs.GetString("last_world_arc"), PlayerPrefs.GetString("last_lvl_unlocked_arc")));
 	}
 
 	[Fact]
