@@ -103,7 +103,7 @@ public class buton_login : MonoBehaviour {
 	{
 		if (result.Error != null)
 		{
-			FB.API("me?fields=friends.limit(100).fields(name,id)", Facebook.HttpMethod.GET, GetFriendsCallback);
+			Debug.Log("error: " + result.Error);
 		}
 		else
 		{

@@ -266,16 +266,17 @@ public class ServicesTests : IDisposable
 		info.SendMessage("OnClick"); // no account: cancelled
 		Engine.Frames(60);
 		Assert.False(FB.IsLoggedIn);
-		OpenSettings("2.facebook"); // its check retries the failed friends query on each answer
+		OpenSettings("2.facebook"); // its check asks for the friends, which fails
 		Engine.Frames(60);
 
 		FB.Account = Ann();
+		FB.NextError = "An unknown error occurred"; // the next call fails: no query reissued meanwhile takes it
 		Engine.Reachability = NetworkReachability.NotReachable;
 		initiere_fb.status = string.Empty;
 		info.SendMessage("OnClick"); // offline: not even tried
 		Assert.Equal(string.Empty, initiere_fb.status);
+		Engine.Frames(2);
 		Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		FB.NextError = "An unknown error occurred";
 		info.SendMessage("OnClick");
 		Engine.Frames(60);
 		Assert.False(FB.IsLoggedIn);
