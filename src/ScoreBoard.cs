@@ -250,9 +250,9 @@ public class ScoreBoard : MonoBehaviour
 				
 				this.friendIds.Add(profile["id"] as string);
 			}
-
-			this.friendIdsFetched = true;
 		}
+
+		this.friendIdsFetched = true;
 	}
 
     [System.Obsolete]

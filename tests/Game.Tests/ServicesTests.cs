@@ -409,6 +409,19 @@ public class ServicesTests : IDisposable
 	}
 
 	[Fact]
+	public void AFailedFriendListStillFillsTheBoardWithoutFriendMarks()
+	{
+		server.SetScore("p-w1-1", "2", 9000, 3);
+		ToMenu(Ann());
+		LogIn();
+		FB.NextError = "An unknown error occurred";
+		ChooseLevelOne();
+		Assert.True(Engine.RunUntil(() => Label("first/points").text == "9000", 3000));
+		Assert.Null(Sprite("first/friend"));
+		Assert.Equal("0", Label("score").text);
+	}
+
+	[Fact]
 	public void AWinWhileLoggedInUploadsTheScoreToTheWinScoreBoard()
 	{
 		server.SetScore("p-w1-1", "2", 200, 1);
