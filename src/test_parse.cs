@@ -37,7 +37,7 @@ public class test_parse : MonoBehaviour {
 				}
 				
 				// An empty result creates a new GameStats row for this username; otherwise each
-				// matching row leads to a new row holding coins=10.
+				// matching row is updated to hold coins=10.
 				if(nob>0)
 				{
 				foreach (ParseObject getstats in results) {
@@ -47,7 +47,7 @@ public class test_parse : MonoBehaviour {
 					Debug.Log(nof+" nou");
 					if(nof==mail)
 					{
-						ParseObject mygamestats=new ParseObject("GameStats");
+						ParseObject mygamestats=getstats;
 						mygamestats ["coins"] = 10;
 						mygamestats.SaveAsync();
 					}
