@@ -33,7 +33,8 @@ public class LP_AdColony: LP_AdsMessager
 	{
 		if (withReward)
 		{
-			LP_AdsManager.OnAdViewed();
+			if (ad_was_shown)
+				LP_AdsManager.OnAdViewed();
 			withReward = false;
 		}
 	}

@@ -73,7 +73,7 @@ public class LP_AdsManager : MonoBehaviour
 	// Ad network are not the most realiable. to show ad, we find the first one avaiblabe sinc their is a list
 	private bool ShowVideo(bool reward)
 	{
-		for(int i = adMessagers.Count; i >= 0;i--)
+		for(int i = adMessagers.Count; i > 0;i--)
 		{
 			if(adMessagers[nextIndex].ShowSimpleVideoAd(reward))
 			{
