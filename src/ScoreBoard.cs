@@ -85,7 +85,7 @@ public class ScoreBoard : MonoBehaviour
 
     public bool refreshOnEnable;
 
-    private bool dataReceived = true;
+    private bool dataReceived = false;
 
     public static string scoreKey
     {
@@ -457,6 +457,11 @@ public class ScoreBoard : MonoBehaviour
             {
                 this.scoreLabel.text = PlayerPrefs.GetInt("lvl " + level + world + TheIndestructible.joc, 0).ToString();
             }
+		}
+		else
+		{
+			Debug.Log("url error: " + scores.error);
+			this.scoreLabel.text = PlayerPrefs.GetInt("lvl " + level + world + TheIndestructible.joc, 0).ToString();
 		}
 	}
 }

@@ -59,8 +59,8 @@ public class friends_score : MonoBehaviour {
 				friendIds.Add(friendObject["id"] as string);
 			}
 			friendIds.Add(FB.UserId);
-			friendIdsFetched = true;
 		}
+		friendIdsFetched = true;
 	}
 	
 	public IEnumerator Get_Score()

@@ -29,6 +29,11 @@ public class test_parse : MonoBehaviour {
 		
 		// The callback runs off the Unity main thread, so Unity objects must not be touched here.
 		query.FindAsync().ContinueWith(t => {
+			if (t.IsFaulted)
+			{
+				Debug.Log("error: " + t.Exception.InnerException.Message);
+				return;
+			}
 			int nob=0;
 			IEnumerable<ParseObject> results = t.Result;
 			
