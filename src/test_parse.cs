@@ -29,6 +29,11 @@ public class test_parse : MonoBehaviour {
 		
 		// The callback runs off the Unity main thread, so Unity objects must not be touched here.
 		query.FindAsync().ContinueWith(t => {
+			if (t.IsFaulted)
+			{
+				Debug.Log("error: " + t.Exception.InnerException.Message);
+				return;
+			}
 			int nob=0;
 			IEnumerable<ParseObject> results = t.Result;
 			
@@ -37,7 +42,7 @@ public class test_parse : MonoBehaviour {
 				}
 				
 				// An empty result creates a new GameStats row for this username; otherwise each
-				// matching row leads to a new row holding coins=10.
+				// matching row is updated to hold coins=10.
 				if(nob>0)
 				{
 				foreach (ParseObject getstats in results) {
@@ -47,7 +52,7 @@ public class test_parse : MonoBehaviour {
 					Debug.Log(nof+" nou");
 					if(nof==mail)
 					{
-						ParseObject mygamestats=new ParseObject("GameStats");
+						ParseObject mygamestats=getstats;
 						mygamestats ["coins"] = 10;
 						mygamestats.SaveAsync();
 					}

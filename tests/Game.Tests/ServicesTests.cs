@@ -266,16 +266,17 @@ public class ServicesTests : IDisposable
 		info.SendMessage("OnClick"); // no account: cancelled
 		Engine.Frames(60);
 		Assert.False(FB.IsLoggedIn);
-		OpenSettings("2.facebook"); // its check retries the failed friends query on each answer
+		OpenSettings("2.facebook"); // its check asks for the friends, which fails
 		Engine.Frames(60);
 
 		FB.Account = Ann();
+		FB.NextError = "An unknown error occurred"; // the next call fails: no query reissued meanwhile takes it
 		Engine.Reachability = NetworkReachability.NotReachable;
 		initiere_fb.status = string.Empty;
 		info.SendMessage("OnClick"); // offline: not even tried
 		Assert.Equal(string.Empty, initiere_fb.status);
+		Engine.Frames(2);
 		Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		FB.NextError = "An unknown error occurred";
 		info.SendMessage("OnClick");
 		Engine.Frames(60);
 		Assert.False(FB.IsLoggedIn);
@@ -405,6 +406,19 @@ public class ServicesTests : IDisposable
 		// the unknown id 7 now third: its 404 takes Ann's picture back to none
 		Assert.True(Engine.RunUntil(() => Picture(Modal + "second/picture") == "ann.jpg" && Picture(Modal + "third/picture") == null, 3000));
 		Assert.Equal("Ann", Label("second/name").text);
+	}
+
+	[Fact]
+	public void AFailedFriendListStillFillsTheBoardWithoutFriendMarks()
+	{
+		server.SetScore("p-w1-1", "2", 9000, 3);
+		ToMenu(Ann());
+		LogIn();
+		FB.NextError = "An unknown error occurred";
+		ChooseLevelOne();
+		Assert.True(Engine.RunUntil(() => Label("first/points").text == "9000", 3000));
+		Assert.Null(Sprite("first/friend"));
+		Assert.Equal("0", Label("score").text);
 	}
 
 	[Fact]
