@@ -84,7 +84,8 @@ public class Generator : MonoBehaviour {
 			// counting the neighbour colors in array
 			int j2 = 0;
 			for (; j2 < this.colorsNear.Length && this.colorsNear[j2] != 0; j2 ++);
-			return (this.colorsNear[UnityEngine.Random.Range(0, j2)]);
+			if (j2 > 0)
+				return (this.colorsNear[UnityEngine.Random.Range(0, j2)]);
 		}
 		return (this.colors[UnityEngine.Random.Range(0, numberOfColors)]);
 	}
@@ -155,7 +156,7 @@ public class Generator : MonoBehaviour {
 		for (int i = 1; i < HEIGHT; i ++)
 		{
 			j = this.getRandomNumberOfBubbles(i & 1);
-			this.positions.Initialize();
+			Array.Clear(this.positions, 0, LENGTH);
 			this.positionsList.Clear();
 			for (int k = (i - 1 & 1); k < LENGTH - (i - 1 & 1); k ++)
 			{
@@ -178,7 +179,7 @@ public class Generator : MonoBehaviour {
 				if (this.positions[k])
 					this.positionsList.Add(k);
 			}
-			while (--j > 0)
+			while (--j > 0 && this.positionsList.Count > 0)
 			{	
 				index = UnityEngine.Random.Range(0, positionsList.Count);
 				n = this.positionsList[index];
@@ -187,12 +188,12 @@ public class Generator : MonoBehaviour {
 
 				// generating the ball to the position specified
 				this.result[i, n] = this.getColorAtPosition(i, n);
-				if (n > (i - 1 & 1) && !this.positions[n - 1])
+				if (n > (i & 1) && !this.positions[n - 1])
 				{
 					this.positions[n - 1] = true;
 					this.positionsList.Add(n - 1);
 				}
-				if (n < 11 - (i - 1 & 1) && !this.positions[n + 1])
+				if (n < 11 - (i & 1) && !this.positions[n + 1])
 				{
 					this.positions[n + 1] = true;
 					this.positionsList.Add(n + 1);

@@ -159,28 +159,50 @@ public class LevelEndTests : System.IDisposable
 		Assert.Empty(Engine.Errors);
 	}
 
+	/// <summary>Levels of seeds 7 to 19: each bubble hangs from the top row through its neighbours
+	/// (an odd row sits half a bubble right: it touches slots c and c+1 of the rows beside it, an
+	/// even row c-1 and c), and odd rows leave their end slots empty, as the level files do.</summary>
 	[Fact]
 	public void GeneratorLogsARandomLevelInTheLevelFileForm()
 	{
-		StringWriter log = new StringWriter();
-		TextWriter console = System.Console.Out;
-		System.Console.SetOut(log);
-		try
+		for (int seed = 7; seed <= 19; seed++)
 		{
-			Scenes.Boot("Generator", 7);
-			Engine.Frame();
+			StringWriter log = new StringWriter();
+			TextWriter console = System.Console.Out;
+			System.Console.SetOut(log);
+			try
+			{
+				Scenes.Boot("Generator", seed);
+				Engine.Frame();
+			}
+			finally { System.Console.SetOut(console); }
+			Assert.Empty(Engine.Errors);
+			string[] rows = log.ToString().TrimEnd().Split('\n');
+			Assert.Equal(20, rows.Length);
+			Assert.StartsWith("[[", rows[0]);
+			Assert.EndsWith("]],", rows[19]);
+			int[][] cells = rows.Select(r => r.Trim('[', ']', ',').Split(',').Select(int.Parse).ToArray()).ToArray();
+			Assert.All(cells, r => Assert.Equal(12, r.Length));
+			int[] colours = cells.SelectMany(r => r).Where(c => c != 0).Distinct().ToArray();
+			Assert.InRange(colours.Length, 1, 5);
+			Assert.All(colours, c => Assert.InRange(c, 1, 8));
+			Assert.NotEmpty(cells[0].Where(c => c != 0));
+			Assert.All(cells.Where((r, i) => i % 2 == 1), r => Assert.True(r[0] == 0 && r[11] == 0));
+			bool[,] held = new bool[20, 12];
+			var todo = new System.Collections.Generic.Stack<(int r, int c)>(Enumerable.Range(0, 12).Select(c => (0, c)));
+			while (todo.Count > 0)
+			{
+				(int r, int c) = todo.Pop();
+				if (r < 0 || r > 19 || c < 0 || c > 11 || cells[r][c] == 0 || held[r, c])
+					continue;
+				held[r, c] = true;
+				int s = r & 1;
+				foreach ((int dr, int dc) in new[] { (0, -1), (0, 1), (-1, s - 1), (-1, s), (1, s - 1), (1, s) })
+					todo.Push((r + dr, c + dc));
+			}
+			for (int r = 0; r < 20; r++)
+				for (int c = 0; c < 12; c++)
+					Assert.True(cells[r][c] == 0 || held[r, c], "seed " + seed + ": bubble at row " + r + ", slot " + c + " hangs from nothing");
 		}
-		finally { System.Console.SetOut(console); }
-		string[] rows = log.ToString().TrimEnd().Split('\n');
-		Assert.Equal(20, rows.Length);
-		Assert.StartsWith("[[", rows[0]);
-		Assert.EndsWith("]],", rows[19]);
-		int[][] cells = rows.Select(r => r.Trim('[', ']', ',').Split(',').Select(int.Parse).ToArray()).ToArray();
-		Assert.All(cells, r => Assert.Equal(12, r.Length));
-		int[] colours = cells.SelectMany(r => r).Where(c => c != 0).Distinct().ToArray();
-		Assert.InRange(colours.Length, 1, 5);
-		Assert.All(colours, c => Assert.InRange(c, 1, 8));
-		Assert.NotEmpty(cells[0].Where(c => c != 0));
-		Assert.Empty(Engine.Errors);
 	}
 }
