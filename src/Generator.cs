@@ -73,6 +73,8 @@ public class Generator : MonoBehaviour {
 			this.colorsNear[1] = (j > 0 ? this.result[i - 1, j - 1] : 0) ;
 		else if (i > 0)
 			this.colorsNear[1] = (j < 10 ? this.result[i - 1, j + 1] : 0) ;
+		else
+			this.colorsNear[1] = 0;
 		this.colorsNear[2] = (j > (i & 1) ? this.result[i, j - 1] : 0);
 		this.colorsNear[3] = (j < 10 + (i & 1) ? this.result[i, j + 1] : 0);
 		
@@ -188,12 +190,12 @@ public class Generator : MonoBehaviour {
 
 				// generating the ball to the position specified
 				this.result[i, n] = this.getColorAtPosition(i, n);
-				if (n > (i & 1) && !this.positions[n - 1])
+				if (n > (i & 1) && !this.positions[n - 1] && this.result[i, n - 1] == 0)
 				{
 					this.positions[n - 1] = true;
 					this.positionsList.Add(n - 1);
 				}
-				if (n < 11 - (i & 1) && !this.positions[n + 1])
+				if (n < 11 - (i & 1) && !this.positions[n + 1] && this.result[i, n + 1] == 0)
 				{
 					this.positions[n + 1] = true;
 					this.positionsList.Add(n + 1);
