@@ -43,9 +43,7 @@ public class ArcadeSpeedManager : MonoBehaviour {
 				}
 				
 				lista = GameObject.FindGameObjectsWithTag ("bila"); 
-				// Starts at index 1, so the first bubble found is never checked against the
-				// threshold.
-				for(int i =1; i < lista.Length; i ++)
+				for(int i =0; i < lista.Length; i ++)
 				{
 					switch(TheIndestructible.difficulty)
 					{
@@ -84,7 +82,7 @@ public class ArcadeSpeedManager : MonoBehaviour {
 				}
 				
 				lista = GameObject.FindGameObjectsWithTag ("bila"); 
-				for(int i =1; i < lista.Length; i ++)
+				for(int i =0; i < lista.Length; i ++)
 				{
 					switch(TheIndestructible.difficulty)
 					{

@@ -57,9 +57,9 @@ public class Winning_Script : MonoBehaviour
                 minimul = lista[0].transform.position.y;
 
 
-            // The bar check happens only on the last pass. With fewer than two bubbles the loop
-            // body never runs and the bar stays red.
-            for (int i = 1; i < lista.Length; i++)
+            // The bar check happens only on the last pass, so the loop starts at the first bubble
+            // for a board of one bubble to be checked too.
+            for (int i = 0; i < lista.Length; i++)
             {
                 if (minimul > lista[i].transform.position.y)
                     minimul = lista[i].transform.position.y;
