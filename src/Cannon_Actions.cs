@@ -224,14 +224,16 @@ public class Cannon_Actions : MonoBehaviour {
 				if(touch.phase==TouchPhase.Ended && bubbleStopped)
 				{
 					gameObject.transform.eulerAngles=new Vector3(0,0,-RotationAngle.z);
-					// At the clamped ±55° limit, the touch y is replaced with the cannon's y.
+					// At the clamped ±55° limit, the touch keeps its height and its x moves onto the
+					// 55° line through the spawn point, so the shot leaves along the barrel.
 					if(Angle.z!=55 && Angle.z!=-55)
 					{
 						MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,0));
 					}
 					else	//ne alasa neaparat acest unghi coordonatelor wordlului... :(
 					{
-						MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,spawnLocation.transform.position.y,0));
+						MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,0));
+						MousePosition.x=spawnLocation.transform.position.x-(MousePosition.y-spawnLocation.transform.position.y)*Mathf.Tan(Angle.z*Mathf.Deg2Rad);
 					}
 					// A shot fires only when the release point is more than 1 unit above the spawn
 					// point.
@@ -267,7 +269,8 @@ public class Cannon_Actions : MonoBehaviour {
 				}
 				else	//ne alasa neaparat acest unghi coordonatelor wordlului... :(
 				{
-					MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,50,0));
+					MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
+					MousePosition.x=spawnLocation.transform.position.x-(MousePosition.y-spawnLocation.transform.position.y)*Mathf.Tan(Angle.z*Mathf.Deg2Rad);
 				}
 				if(MousePosition.y-spawnLocation.transform.position.y>1)	//trage doar daca mousepoz e aspra gura tunului, cumva deasupra...
 				{							//d e directia...

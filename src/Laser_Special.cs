@@ -91,15 +91,16 @@ public class Laser_Special : MonoBehaviour
 		laser_activated = false;
 		StopCoroutine("Laser_Science"); 
 		gameObject.transform.GetChild(child_nr).transform.eulerAngles = new Vector3(0,0,Angle.z);
-		// When the angle is at the +/-55 limit, the laser's own y replaces the touch y before
-		// conversion, which keeps the aim on the edge of the clamp.
+		// When the angle is at the +/-55 limit, the release keeps its height and its x moves onto
+		// the 55 degree line through the laser, which keeps the aim on the edge of the clamp.
 		if(Angle.z != 55 && Angle.z != -55) 
 		{
 			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(input_type.x, input_type.y, 0.0f));
 		}
 		else
 		{
-			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(input_type.x, gameObject.transform.position.y, 0.0f));
+			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(input_type.x, input_type.y, 0.0f));
+			MousePosition.x = laser.transform.position.x - (MousePosition.y - laser.transform.position.y) * Mathf.Tan(Angle.z * Mathf.Deg2Rad);
 		}
 		
 		// Releases less than 1 unit above the launcher don't fire; aiming starts again instead.

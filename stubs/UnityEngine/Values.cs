@@ -164,6 +164,8 @@ namespace UnityEngine
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Asin(float f) { return (float)Math.Asin(f); }
+		public static float Tan(float f) { return (float)Math.Tan(f); }
+		public const float Deg2Rad = (float)(Math.PI / 180);
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		internal static float Clamp01(float f) { return f < 0 ? 0 : f > 1 ? 1 : f; }

@@ -140,14 +140,14 @@ public class PlayTests : System.IDisposable
 	}
 
 	[Fact]
-	public void ReleaseBelowTheLimitOrPastTheClampKeepsTheBubbleAndSwitchSwaps()
+	public void ReleaseBelowTheLimitKeepsTheBubblePastTheClampFiresAlongItAndSwitchSwaps()
 	{
 		Play.Start(1, 1, 1, Play.Puzzle("120000000000"));
 		GameObject barrel = GameObject.Find("1.tun"), sta = GameObject.Find("sta");
 
 		Play.Touch(new Vector2(0, 1.5f), new Vector2(1, 2.4f));
 		Assert.Equal(sta, GameObject.Find("sta"));
-		Play.Touch(new Vector2(0, 1.5f), new Vector2(4, 3.5f));
+		Play.Touch(new Vector2(0, 1.5f), new Vector2(4, 2.3f));
 		Assert.Equal(-55, barrel.transform.eulerAngles.z - 360, 2);
 		Assert.Equal(sta, GameObject.Find("sta"));
 		Assert.Equal(0, TheIndestructible.bubblesThrown);
@@ -160,6 +160,15 @@ public class PlayTests : System.IDisposable
 		Assert.Equal(sta, GameObject.Find("stabine"));
 		Assert.True(aside.GetComponent<ThrownBubble>().enabled && !sta.GetComponent<ThrownBubble>().enabled);
 		Assert.Equal(new Vector2(0, 1.5f), (Vector2)aside.transform.position);
+
+		// past the clamp and high enough: the shot leaves along the barrel
+		Play.Touch(new Vector2(0, 1.5f), new Vector2(-4, 3.5f));
+		Assert.Equal(55, barrel.transform.eulerAngles.z, 2);
+		Assert.Equal(1, TheIndestructible.bubblesThrown);
+		Engine.Frames(3);
+		Vector3 flown = aside.transform.position - new Vector3(0, 1.5f, aside.transform.position.z);
+		Assert.Equal(-System.Math.Tan(55 * System.Math.PI / 180), flown.x / flown.y, 2);
+		Play.Settle();
 		Assert.Empty(Engine.Errors);
 	}
 

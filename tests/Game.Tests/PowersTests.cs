@@ -112,6 +112,17 @@ public class PowersTests : System.IDisposable
 		Assert.True(cannon.activeSelf && sta.collider.enabled && GameObject.Find("sta") == sta);
 		Assert.False(TheIndestructible.special_activated || GameObject.Find("Lasers"));
 		Assert.Equal(19, TheIndestructible.laser1);
+
+		// past the clamp: the beam leaves along the clamp's 55 degrees
+		GameObject.Find("special1").SendMessage("OnMouseDown");
+		Transform beam = GameObject.Find("Lasers").transform.GetChild(0).GetChild(0);
+		Engine.Frames(15);
+		Play.Touch(new Vector2(0, 1.5f), new Vector2(4, 3.5f));
+		Engine.Frames(3);
+		Vector3 flown = beam.position - new Vector3(0, 1.5f, Scenes.FieldZ);
+		Assert.Equal(System.Math.Tan(55 * System.Math.PI / 180), flown.x / flown.y, 2);
+		Play.Settle();
+		Assert.Equal(18, TheIndestructible.laser1);
 		Assert.Empty(Engine.Errors);
 	}
 
