@@ -386,7 +386,7 @@ public class Cannon_Actions : MonoBehaviour {
 	void ChangeAttributes (GameObject obiect,Vector3 spawnLocation) {
 		//switchrile, prin schimbarea pozitiei copilului, apare anim cercului conturator
 		//eliminat conturul
-		ObjectPool.instance.PoolObject(gameObject.transform.GetChild(0).gameObject);
+		ObjectPool.instance.PoolObject(obiect.transform.GetChild(0).gameObject);
 
 		if(TheIndestructible.materia.Count!=0)
 		{
