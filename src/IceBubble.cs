@@ -12,21 +12,21 @@ public class IceBubble : MonoBehaviour {
 	List<GameObject> IceBubblez;
 	public static GameObject coll;
 	
-	void OnStart()
+	void Start()
 	{
 		IceBubblez = gameObject.GetComponent<Specials_methods>().IceBubbles;
 		StartCoroutine("StartIceFunction");
 	}
 	
 	/// <summary>
-	/// Polls every frame until the shared flag is raised, runs once, clears the flag and ends.
+	/// Polls every frame until the shared flag is raised, clears the flag, runs once and ends.
 	/// </summary>
 	public IEnumerator StartIceFunction(){
 		while (true){
 			if(Specials_methods.startIceFunction){
 				
-				IceFunction();
 				Specials_methods.startIceFunction = false;
+				IceFunction();
 				yield break;
 			}
 			yield return new WaitForEndOfFrame();}
