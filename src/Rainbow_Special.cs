@@ -85,12 +85,17 @@ public class Rainbow_Special : MonoBehaviour
 	
 	private void Rainbow_Special_Actions(GameObject coll_bila_lovita, GameObject vecin, int culoare)
 	{
-		// Colour 10 bubbles, the rainbow itself, and any bubble already recoloured this shot are
-		// skipped.
-		if(vecin.GetComponent<AnimationManager>().culoarea != 10 && vecin != gameObject && !special_methods.Rainbowz.Contains(vecin.gameObject))
+		// Colliders that are no bubble (walls), colour 10 bubbles, the rainbow itself, and any
+		// bubble already recoloured this shot are skipped.
+		if(vecin.GetComponent<AnimationManager>() && vecin.GetComponent<AnimationManager>().culoarea != 10 && vecin != gameObject && !special_methods.Rainbowz.Contains(vecin.gameObject))
 		{
 			special_methods.Rainbowz.Add(vecin.gameObject);
-			vecin.GetComponent<RainbowSpecial_DeathAnimations>().TransformFrom(culoare,coll_bila_lovita.renderer.material.color,coll_bila_lovita.transform.GetChild(0).name);
+			// A colour drawn for a special struck bubble brings that colour's material and
+			// animation; otherwise the struck bubble's are copied.
+			if(culoare != coll_bila_lovita.GetComponent<AnimationManager>().culoarea)
+				vecin.GetComponent<RainbowSpecial_DeathAnimations>().TransformFrom(culoare,TheIndestructible.materia[TheIndestructible.texturesL.IndexOf(culoare)],"anim"+culoare+"_00");
+			else
+				vecin.GetComponent<RainbowSpecial_DeathAnimations>().TransformFrom(culoare,coll_bila_lovita.renderer.material.color,coll_bila_lovita.transform.GetChild(0).name);
 		}
 	}
 

@@ -72,15 +72,23 @@ public class PowersTests : System.IDisposable
 	[Fact]
 	public void RainbowPowerRecoloursTheStruckRowAndTheOneAboveForSlotTwo()
 	{
-		Press(1, 2, Play.Puzzle("121212121212", "212121212121", "", "000000000001"));
+		Press(1, 2, Play.Puzzle("121212121212", "212121212121", "", "b00000000001"));
 		Assert.Equal(16, Play.CannonColour());
 		Assert.Equal("19", GameObject.Find("special2").transform.FindChild("number").GetComponent<UILabel>().text);
 		int struck = Play.Colour(Play.At(0, Row2));
 		Play.Shoot(0, 8);
 		Assert.True(Play.Bubbles().Where(b => b.transform.position.y > 11).All(b => Play.Colour(b) == struck));
-		Assert.Equal(25, Play.Bubbles().Length);
+		Assert.Equal(26, Play.Bubbles().Length);
 		Assert.Equal(19, TheIndestructible.rainbow2);
 		Assert.Equal(20, TheIndestructible.rainbow1);
+
+		// a struck rock takes a board colour drawn at random, with that colour's look
+		GameObject rock = Play.At(-3.3f, Top - 3 * 0.57f);
+		GameObject.Find("special2").SendMessage("OnMouseDown");
+		Engine.Frames(15);
+		Play.Shoot(-3.3f, Top - 3 * 0.57f);
+		Assert.InRange(Play.Colour(rock), 1, 2);
+		Assert.Equal("anim" + Play.Colour(rock) + "_00", rock.transform.GetChild(0).name);
 		Assert.Empty(Engine.Errors);
 	}
 
