@@ -24,12 +24,12 @@ public class RainbowBubble : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Every collider passed in must carry an AnimationManager, since it is read before any check.
+	/// Colliders without an AnimationManager (walls) are passed in too and skipped.
 	/// </summary>
 	void Rainbow_bubble_functions(Collider colliderul, Collider coll_bila_lovita)
  	{
-		// Only colour code 14 is converted; any other collider is left untouched.
-		if(colliderul.gameObject.GetComponent<AnimationManager>().culoarea == 14)
+		// Only colour code 14 is converted; any other collider, walls included, is left untouched.
+		if(colliderul.gameObject.GetComponent<AnimationManager>() && colliderul.gameObject.GetComponent<AnimationManager>().culoarea == 14)
 		{	//Change material
 			colliderul.gameObject.renderer.material = gameObject.renderer.material;
 			colliderul.gameObject.renderer.material.color = gameObject.renderer.material.color;

@@ -41,12 +41,16 @@ public class PowersTests : System.IDisposable
 	[Fact]
 	public void RainbowBesideWhereAShotLandsTakesTheShotsColour()
 	{
-		Play.Start(1, 1, 1, Play.Puzzle("00000r000001"));
-		GameObject rainbow = Play.At(-0.33f, Top);
+		Play.Start(1, 1, 1, Play.Puzzle("00r00r000001"));
+		GameObject rainbow = Play.At(-0.33f, Top), byTheWall = Play.At(-2.31f, Top);
 		Play.Shoot(0.1f, Top);
 		Assert.Equal(1, Play.Colour(rainbow));
 		Assert.Null(rainbow.GetComponent<RainbowBubble>());
 		Assert.Equal("anim1_00", rainbow.transform.GetChild(0).name);
+		// a shot into the top wall beside a rainbow: the wall is in reach too
+		Play.Shoot(-1.6f, Top);
+		Assert.NotNull(Play.At(-1.65f, Top));
+		Assert.Equal(1, Play.Colour(byTheWall));
 		Assert.Empty(Engine.Errors);
 	}
 
