@@ -20,7 +20,7 @@ public class Losing_Script : MonoBehaviour {
 		for(int i=0;i<altalista.Length;i++)
 		{
 			// Within 2.5 units of this line, the warning bar and hero animation 3 show once;
-			// within 0.5 units, the lose modal opens.
+			// within 0.5 units, the lose modal opens, once.
 			if(Mathf.Abs(altalista[i].transform.position.y-gameObject.transform.position.y)<2.5f && !red_bar.activeInHierarchy)
 			{
 				magenta_bar.SetActive(false);
@@ -28,7 +28,7 @@ public class Losing_Script : MonoBehaviour {
 				hero=heroes.transform.GetChild(0).GetComponent<Uni2DSprite>();
 				hero.GetComponent<BubbleListContainer>().ChangeAnim(hero,3);
 			}
-			if(Mathf.Abs(altalista[i].transform.position.y-gameObject.transform.position.y)<0.5f)
+			if(Mathf.Abs(altalista[i].transform.position.y-gameObject.transform.position.y)<0.5f && !Lose.activeInHierarchy)
 			{
 				NGUITools.SetActive(Lose,true);
 				parent=Lose.transform.parent.gameObject;
@@ -42,7 +42,7 @@ public class Losing_Script : MonoBehaviour {
         // The second character of world is read as a digit; with pozitie 2, the limit is
         // bubblesPerLevel*3*0.5.
         int pozitie=int.Parse(TheIndestructible.world[1]+string.Empty);
-        if(TheIndestructible.bubblesThrown>TheIndestructible.bubblesPerLevel*(5-pozitie)*0.5f)
+        if(TheIndestructible.bubblesThrown>TheIndestructible.bubblesPerLevel*(5-pozitie)*0.5f && !Lose.activeInHierarchy)
         {
             GameObject[] bile=GameObject.FindGameObjectsWithTag("bila");
             IEnumerable<GameObject> active=bile.Where(go=>go.activeSelf);

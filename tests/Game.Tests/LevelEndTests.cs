@@ -156,6 +156,7 @@ public class LevelEndTests : System.IDisposable
 		Assert.True(Lowest() > 7.3f);
 		Assert.True(Engine.RunUntil(() => GameObject.Find("7.Lose"), 3000));
 		Assert.True(Lowest() < 3.3f);
+		Assert.InRange(GameObject.Find("7.Lose").transform.localPosition.y, 1, 2); // one slide, not one a bubble
 		Assert.Empty(Engine.Errors);
 	}
 
