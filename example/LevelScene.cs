@@ -166,7 +166,7 @@ public static partial class Scenes
 		Meniu(pause);
 		foreach (GameObject m in new[] { win, lose, pause })
 			m.SetActive(false);
-		GameObject pauseButton = Box("ButonulDePauza", null, 3.9f, 13.8f, -8, 0.6f, 0.6f);
+		GameObject pauseButton = Box("ButonulDePauza", null, 3.9f, 13.8f, -8, 0.6f, 0.6f, false, 12);
 		Add<ButonulDePauza>(pauseButton, p => { p.sound = clip; p.x = sfx; p.MeniuPauza = pause; p.Lose = lose; p.Win = win; });
 		Add<AndroidBackButtonPressed>(Go("AndroidBackButtonPressed"), a => { a.PauseButton = pauseButton; a.MenuPause = pause; a.resume = resume; a.win = win; a.lose = lose; });
 

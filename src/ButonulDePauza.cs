@@ -10,7 +10,7 @@ public class ButonulDePauza : MonoBehaviour {
 	Ray ray;
 	RaycastHit hit;
 	/// <summary>
-	/// Bitmask for layer 12, passed here as Raycast's distance argument.
+	/// Bitmask for layer 12, the pause button's layer, passed to Raycast as its layer mask.
 	/// </summary>
 	int layer=1<<12;
 
@@ -29,7 +29,7 @@ public class ButonulDePauza : MonoBehaviour {
 			{
 				ray = Camera.main.ScreenPointToRay(touch.position);
 				
-					if (Physics.Raycast(ray, out hit, layer)) 
+					if (Physics.Raycast(ray, out hit, Mathf.Infinity, layer)) 
 					{ 
 						cachedPermission = hit.transform.gameObject.GetComponent<ButonulDePauza>();
 			 			if(cachedPermission) cachedPermission.Selected();

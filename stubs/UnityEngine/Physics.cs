@@ -1,5 +1,6 @@
-// Stand-in for Unity's physics as the scripts use it: colliders, queries (OverlapSphere, Raycast,
-// RaycastAll) and the enter messages sent each fixed step; nothing is simulated.
+// Stand-in for Unity's physics as the scripts use it: colliders, queries (OverlapSphere, Raycast
+// with an optional layer mask, RaycastAll) and the enter messages sent each fixed step; nothing is
+// simulated.
 using System;
 using System.Collections.Generic;
 
@@ -141,20 +142,20 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask = ~(1 << IgnoreRaycastLayer))
 		{
-			RaycastHit[] hits = Cast(ray, maxDistance);
+			RaycastHit[] hits = Cast(ray, maxDistance, layerMask);
 			hit = hits.Length > 0 ? hits[0] : default(RaycastHit);
 			return hits.Length > 0;
 		}
 
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return Cast(new Ray(origin, direction), maxDistance); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) { return Cast(new Ray(origin, direction), maxDistance, ~(1 << IgnoreRaycastLayer)); }
 
-		static RaycastHit[] Cast(Ray ray, float maxDistance)
+		static RaycastHit[] Cast(Ray ray, float maxDistance, int layerMask)
 		{
 			List<RaycastHit> hits = new List<RaycastHit>();
 			foreach (Collider c in Colliders())
-				if (c.gameObject.layer != IgnoreRaycastLayer && c.Cast(ray, out float d, out Vector3 n) && d <= maxDistance)
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Cast(ray, out float d, out Vector3 n) && d <= maxDistance)
 					hits.Add(new RaycastHit { collider = c, distance = d, normal = n, point = ray.origin + ray.direction * d });
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
