@@ -127,7 +127,7 @@ public class Laser_Special : MonoBehaviour
 		else
 		{
 			laser_activated = true;
-			StartCoroutine(Laser_Science());
+			StartCoroutine("Laser_Science");
 		}
 	}
 	
