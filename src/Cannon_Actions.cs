@@ -179,8 +179,9 @@ public class Cannon_Actions : MonoBehaviour {
 	void SideWallHit (RaycastHit center,Ray C) {
 		Vector3 adaosss;
 		// The reflected ray starts slightly away from the wall, shifted sideways by about 0.247
-		// and upward by 0.66, so it does not hit the same wall again.
-		if(center.point.y<0)
+		// towards the field from the wall it hit (the left wall lies at negative x) and down by
+		// 0.66, so it does not hit the same wall again.
+		if(center.point.x<0)
 			adaosss=new Vector3(-0.247169f,(betterpoint.x)*2,0);
 		else
 			adaosss=new Vector3(0.247169f,(betterpoint.x)*2,0);
@@ -224,14 +225,16 @@ public class Cannon_Actions : MonoBehaviour {
 				if(touch.phase==TouchPhase.Ended && bubbleStopped)
 				{
 					gameObject.transform.eulerAngles=new Vector3(0,0,-RotationAngle.z);
-					// At the clamped ±55° limit, the touch y is replaced with the cannon's y.
+					// At the clamped ±55° limit, the touch keeps its height and its x moves onto the
+					// 55° line through the spawn point, so the shot leaves along the barrel.
 					if(Angle.z!=55 && Angle.z!=-55)
 					{
 						MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,0));
 					}
 					else	//ne alasa neaparat acest unghi coordonatelor wordlului... :(
 					{
-						MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,spawnLocation.transform.position.y,0));
+						MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x,touch.position.y,0));
+						MousePosition.x=spawnLocation.transform.position.x-(MousePosition.y-spawnLocation.transform.position.y)*Mathf.Tan(Angle.z*Mathf.Deg2Rad);
 					}
 					// A shot fires only when the release point is more than 1 unit above the spawn
 					// point.
@@ -267,7 +270,8 @@ public class Cannon_Actions : MonoBehaviour {
 				}
 				else	//ne alasa neaparat acest unghi coordonatelor wordlului... :(
 				{
-					MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,50,0));
+					MousePosition=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
+					MousePosition.x=spawnLocation.transform.position.x-(MousePosition.y-spawnLocation.transform.position.y)*Mathf.Tan(Angle.z*Mathf.Deg2Rad);
 				}
 				if(MousePosition.y-spawnLocation.transform.position.y>1)	//trage doar daca mousepoz e aspra gura tunului, cumva deasupra...
 				{							//d e directia...
@@ -383,7 +387,7 @@ public class Cannon_Actions : MonoBehaviour {
 	void ChangeAttributes (GameObject obiect,Vector3 spawnLocation) {
 		//switchrile, prin schimbarea pozitiei copilului, apare anim cercului conturator
 		//eliminat conturul
-		ObjectPool.instance.PoolObject(gameObject.transform.GetChild(0).gameObject);
+		ObjectPool.instance.PoolObject(obiect.transform.GetChild(0).gameObject);
 
 		if(TheIndestructible.materia.Count!=0)
 		{

@@ -41,12 +41,16 @@ public class PowersTests : System.IDisposable
 	[Fact]
 	public void RainbowBesideWhereAShotLandsTakesTheShotsColour()
 	{
-		Play.Start(1, 1, 1, Play.Puzzle("00000r000001"));
-		GameObject rainbow = Play.At(-0.33f, Top);
+		Play.Start(1, 1, 1, Play.Puzzle("00r00r000001"));
+		GameObject rainbow = Play.At(-0.33f, Top), byTheWall = Play.At(-2.31f, Top);
 		Play.Shoot(0.1f, Top);
 		Assert.Equal(1, Play.Colour(rainbow));
 		Assert.Null(rainbow.GetComponent<RainbowBubble>());
 		Assert.Equal("anim1_00", rainbow.transform.GetChild(0).name);
+		// a shot into the top wall beside a rainbow: the wall is in reach too
+		Play.Shoot(-1.6f, Top);
+		Assert.NotNull(Play.At(-1.65f, Top));
+		Assert.Equal(1, Play.Colour(byTheWall));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -72,15 +76,23 @@ public class PowersTests : System.IDisposable
 	[Fact]
 	public void RainbowPowerRecoloursTheStruckRowAndTheOneAboveForSlotTwo()
 	{
-		Press(1, 2, Play.Puzzle("121212121212", "212121212121", "", "000000000001"));
+		Press(1, 2, Play.Puzzle("121212121212", "212121212121", "", "b00000000001"));
 		Assert.Equal(16, Play.CannonColour());
 		Assert.Equal("19", GameObject.Find("special2").transform.FindChild("number").GetComponent<UILabel>().text);
 		int struck = Play.Colour(Play.At(0, Row2));
 		Play.Shoot(0, 8);
 		Assert.True(Play.Bubbles().Where(b => b.transform.position.y > 11).All(b => Play.Colour(b) == struck));
-		Assert.Equal(25, Play.Bubbles().Length);
+		Assert.Equal(26, Play.Bubbles().Length);
 		Assert.Equal(19, TheIndestructible.rainbow2);
 		Assert.Equal(20, TheIndestructible.rainbow1);
+
+		// a struck rock takes a board colour drawn at random, with that colour's look
+		GameObject rock = Play.At(-3.3f, Top - 3 * 0.57f);
+		GameObject.Find("special2").SendMessage("OnMouseDown");
+		Engine.Frames(15);
+		Play.Shoot(-3.3f, Top - 3 * 0.57f);
+		Assert.InRange(Play.Colour(rock), 1, 2);
+		Assert.Equal("anim" + Play.Colour(rock) + "_00", rock.transform.GetChild(0).name);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -112,6 +124,17 @@ public class PowersTests : System.IDisposable
 		Assert.True(cannon.activeSelf && sta.collider.enabled && GameObject.Find("sta") == sta);
 		Assert.False(TheIndestructible.special_activated || GameObject.Find("Lasers"));
 		Assert.Equal(19, TheIndestructible.laser1);
+
+		// past the clamp: the beam leaves along the clamp's 55 degrees
+		GameObject.Find("special1").SendMessage("OnMouseDown");
+		Transform beam = GameObject.Find("Lasers").transform.GetChild(0).GetChild(0);
+		Engine.Frames(15);
+		Play.Touch(new Vector2(0, 1.5f), new Vector2(4, 3.5f));
+		Engine.Frames(3);
+		Vector3 flown = beam.position - new Vector3(0, 1.5f, Scenes.FieldZ);
+		Assert.Equal(System.Math.Tan(55 * System.Math.PI / 180), flown.x / flown.y, 2);
+		Play.Settle();
+		Assert.Equal(18, TheIndestructible.laser1);
 		Assert.Empty(Engine.Errors);
 	}
 
