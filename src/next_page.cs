@@ -5,10 +5,14 @@ public class next_page : MonoBehaviour {
 	public UILabel page_number_label;
 	public static int page_nr = 1;
 	/// <summary>
-	/// current is static, so the shown page is shared by every instance and kept between scene
-	/// loads.
+	/// current is static, so the shown page is shared by every instance; a scene load starts it
+	/// again at page 1, as it does the pages.
 	/// </summary>
 	private static int current = 1;
+	
+	private void Start(){
+		current = 1;
+	}
 	
 	private void OnClick(){
 		TwoPageSwitch();
