@@ -42,7 +42,7 @@ public class Losing_Script : MonoBehaviour {
         // The second character of world is read as a digit; with pozitie 2, the limit is
         // bubblesPerLevel*3*0.5.
         int pozitie=int.Parse(TheIndestructible.world[1]+string.Empty);
-        if(TheIndestructible.bubblesThrown>TheIndestructible.bubblesPerLevel*(5-pozitie)*0.5f && !Lose.activeInHierarchy)
+        if(TheIndestructible.bubblesThrown>TheIndestructible.bubblesPerLevel*(5-pozitie)*0.5f)
         {
             GameObject[] bile=GameObject.FindGameObjectsWithTag("bila");
             IEnumerable<GameObject> active=bile.Where(go=>go.activeSelf);

@@ -234,14 +234,15 @@ public class PlayTests : System.IDisposable
 	[Fact]
 	public void MoreThrowsThanTheLevelAllowsLose()
 	{
-		Play.Start(1, 1, 1, Play.Puzzle("10000000000b"));
-		foreach (float column in new[] { 2, 4, 6, 8 })
-			Play.Shoot(-3.63f + column * 0.66f, Top);
+		// Five rocks and a yellow under them: six bubbles, so world 3 allows six throws and the
+		// seventh, which also brings the wall down, loses.
+		Play.Start(1, 3, 1, Play.Puzzle("bbbbb000000001"));
+		foreach (Vector2 at in new[] { new Vector2(-1.32f, Top - 0.57f), new Vector2(-3.3f, Top - 0.57f), new Vector2(3.63f, Top), new Vector2(2.31f, Top), new Vector2(1.65f, Top), new Vector2(0.33f, Top) })
+			Play.Shoot(at.x, at.y);
 		Assert.Null(GameObject.Find("7.Lose"));
-		Play.Touch(new Vector2(0, 1.5f), new Vector2(-3.63f + 10 * 0.66f, Top));
-		Assert.True(Engine.RunUntil(() => GameObject.Find("7.Lose"), 120));
-		Assert.Equal(5, TheIndestructible.bubblesThrown);
-		Assert.True(GameObject.Find("bubblText") && GameObject.Find("red_bar"));
+		Play.Shoot(-0.33f, Top);
+		Assert.Equal(7, TheIndestructible.bubblesThrown);
+		Assert.True(GameObject.Find("7.Lose") && GameObject.Find("bubblText") && GameObject.Find("red_bar"));
 		Assert.True(Engine.RunUntil(() => GameObject.Find("7.Lose").transform.localPosition.y == 0, 60));
 		Assert.True(TheIndestructible.meniu_pauza);
 		Assert.Empty(Engine.Errors);
