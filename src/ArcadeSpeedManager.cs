@@ -24,8 +24,8 @@ public class ArcadeSpeedManager : MonoBehaviour {
 	
 	void FixedUpdate()
 	{
-		// Runs only in arcade mode (joc == 2), unpaused, and while no lerp is in progress.
-		if(TheIndestructible.joc == 2 && !TheIndestructible.meniu_pauza)
+		// Runs only in arcade mode, unpaused, and while no lerp is in progress.
+		if(TheIndestructible.joc == Static_values.arcade && !TheIndestructible.meniu_pauza)
 		{
 			if(Lerping.lerpIsActive)
 			{

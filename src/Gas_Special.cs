@@ -66,9 +66,9 @@ public class Gas_Special : MonoBehaviour
         final_position = ReturnMin();
         if (radius == 1.1f)
             final_position += 0.33f;
-        // In mode 2 the target is lowered by an amount that depends on viteza: 0.66 at speed 1,
+        // In arcade mode the target is lowered by an amount that depends on viteza: 0.66 at speed 1,
         // 0.44 at speed 2.
-        if (TheIndestructible.joc == 2)
+        if (TheIndestructible.joc == Static_values.arcade)
         {
             if (ArcadeSpeedManager.viteza == 1)
                 final_position -= 0.66f;

@@ -198,11 +198,11 @@ public class Generate_SelectedLevel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Mode 1 uses 15 lines per level, any other mode uses 29. An unknown world leaves the previous
+	/// Puzzle mode uses 15 lines per level, any other mode uses 29. An unknown world leaves the previous
 	/// lines array in place.
 	/// </summary>
 	void GetFile () {
-		if(TheIndestructible.joc==1){
+		if(TheIndestructible.joc==Static_values.puzzle){
 		if(TheIndestructible.world=="w1") lines	=TheIndestructible.lines1;
 		else if(TheIndestructible.world=="w2") lines = TheIndestructible.lines2;
 		else if(TheIndestructible.world=="w3") lines = TheIndestructible.lines3;

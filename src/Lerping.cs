@@ -87,7 +87,7 @@ public class Lerping : MonoBehaviour {
             }
 
 
-            if (TheIndestructible.joc == 1)
+            if (TheIndestructible.joc == Static_values.puzzle)
             {
                 transform.position = Vector3.Lerp(anotherPosition, initialPosition, currentVal);
             }
@@ -113,7 +113,7 @@ public class Lerping : MonoBehaviour {
 
     void CallWallDown()
     {
-        if (TheIndestructible.joc == 1 && Cannon_Actions.nr_moves % 7 == 0 && Cannon_Actions.BubbleThrown == true && Cannon_Actions.nr_moves != 0)
+        if (TheIndestructible.joc == Static_values.puzzle && Cannon_Actions.nr_moves % 7 == 0 && Cannon_Actions.BubbleThrown == true && Cannon_Actions.nr_moves != 0)
         {
             Cannon_Actions.BubbleThrown = false;
             perete_jos.GetComponent<Losing_Script>().StartCoroutine(perete_jos.GetComponent<Losing_Script>().WallDown(bule, Falling_value));

@@ -36,13 +36,13 @@ public class PentruLevel : MonoBehaviour
         Cannon_Actions.nr_moves = 0;
         nivel.GetComponent<Generate_SelectedLevel>().CreateBubbles();
 
-        if(TheIndestructible.joc==1)
+        if(TheIndestructible.joc==Static_values.puzzle)
         {
         peretesus.transform.position=new Vector3(peretesus.transform.position.x, pozitie_per, peretesus.transform.position.z);
         perete_sprite.transform.position=new Vector3(peretesus.transform.position.x, pozitie_per+0.1f, perete_sprite.transform.position.z);
         bule.transform.position=new Vector3(pozitie_pe_x_bule, y_puzzle, bule.transform.position.z);
         }
-        if(TheIndestructible.joc==2)
+        if(TheIndestructible.joc==Static_values.arcade)
         {
         peretesus.transform.position=new Vector3(peretesus.transform.position.x, pozitie_per_arc, peretesus.transform.position.z);
         perete_sprite.transform.position=new Vector3(peretesus.transform.position.x, pozitie_per_arc+0.1f, perete_sprite.transform.position.z);

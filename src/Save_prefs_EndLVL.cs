@@ -24,9 +24,9 @@ public class Save_prefs_EndLVL : MonoBehaviour {
 		TheIndestructible.level_X = TheIndestructible.world.Substring(1) + "-" + TheIndestructible.currentLevel;
 		TheIndestructible.last_score = stats.scorul;
 		
-		// Mode 2 keeps its own unlock progress under the "_arc" keys; any other mode uses the
+		// Arcade mode keeps its own unlock progress under the "_arc" keys; any other mode uses the
 		// plain keys.
-		if(TheIndestructible.joc == 2) {
+		if(TheIndestructible.joc == Static_values.arcade) {
 			TheIndestructible.mode = "Arcade";
             // Unlocking only advances when the level just finished was the last unlocked one, so
             // replaying an older level changes nothing.

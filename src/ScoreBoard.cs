@@ -99,7 +99,7 @@ public class ScoreBoard : MonoBehaviour
     {
         get
         {
-            return TheIndestructible.joc == 1 ? "p" : "a";
+            return TheIndestructible.joc == Static_values.puzzle ? "p" : "a";
         }
     }
 

@@ -166,7 +166,7 @@ public class ThrownBubble : MonoBehaviour
     private void AtCollisionActions(Collider coll)
     {
         //tutoriales counter
-        if (TheIndestructible.joc == 2)
+        if (TheIndestructible.joc == Static_values.arcade)
             Cannon_Actions.nr_moves = 1;
         else Cannon_Actions.nr_moves++;
         
@@ -358,8 +358,8 @@ public class ThrownBubble : MonoBehaviour
                         PositionOnWall.transform.position.y, gameObject.transform.position.z);
         }
 
-        // Only mode 1 animates the snap. Other modes teleport the bubble.
-        if (TheIndestructible.joc == 1)
+        // Only puzzle mode animates the snap. Other modes teleport the bubble.
+        if (TheIndestructible.joc == Static_values.puzzle)
             StartCoroutine("LerpToNewPosition", gameobj_pos);
         else gameObject.transform.position = gameobj_pos;
     }
@@ -431,7 +431,7 @@ public class ThrownBubble : MonoBehaviour
         }
 
 
-        if (TheIndestructible.joc == 1)
+        if (TheIndestructible.joc == Static_values.puzzle)
             StartCoroutine("LerpToNewPosition", gameobj_pos);
         else  gameObject.transform.position = gameobj_pos;
 

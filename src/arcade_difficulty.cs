@@ -8,9 +8,9 @@ public class arcade_difficulty : MonoBehaviour {
 	public GameObject s1,s2,s3;
 	
 	private void OnClick(){
-		// Only arcade mode (joc 2) reacts; in any other mode a click does nothing.
+		// Only arcade mode reacts; in any other mode a click does nothing.
 		switch (TheIndestructible.joc){
-		case 2: //arcade
+		case Static_values.arcade:
 			// The difficulty comes from the name of the first child, so that child must be named
 			// "1", "2" or "3".
 			switch (gameObject.transform.GetChild(0).name){

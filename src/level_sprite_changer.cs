@@ -11,7 +11,7 @@ public class level_sprite_changer : MonoBehaviour {
 		DontDestroyObject = GameObject.Find("indestructible").GetComponent<TheIndestructible>();
 
 		// Arcade mode keeps its progress under separate saved keys.
-		if (TheIndestructible.joc == 2){
+		if (TheIndestructible.joc == Static_values.arcade){
 			last_world = PlayerPrefs.GetString("last_world_arc");
 			last_lvl_unlocked = PlayerPrefs.GetString("last_lvl_unlocked_arc");
 		}else{

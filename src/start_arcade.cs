@@ -7,7 +7,7 @@ public class start_arcade : MonoBehaviour {
 	public UISprite background;
 
 	private void OnClick(){
-		TheIndestructible.joc = 2;
+		TheIndestructible.joc = Static_values.arcade;
 		// Arcade speed always starts at 1 for a new arcade run.
 		ArcadeSpeedManager.viteza = 1;
 		background.alpha = 0;

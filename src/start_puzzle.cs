@@ -13,10 +13,10 @@ public class start_puzzle : MonoBehaviour {
 
 	private void OnClick(){
 
-		// Only this button sets mode 1 and hides the backdrop.
+		// Only this button sets puzzle mode and hides the backdrop.
 		if(name=="2.Puzzle"){
 
-			TheIndestructible.joc=1;
+			TheIndestructible.joc=Static_values.puzzle;
 			
 			backgrond.alpha=0;
 			backgrond.collider.enabled=false;
