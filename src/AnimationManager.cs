@@ -42,7 +42,7 @@ public class AnimationManager : MonoBehaviour {
 		
 		if(gameObject.name.StartsWith("bila(") || rainbow)
 		{
-			if(culoarea != 9 && culoarea != 16)
+			if(culoarea != 9 && culoarea != Static_values.ColorRainbowSpecial)
 			{
 			ChangeIdleClip(0); 
 			rainbow = false;
@@ -58,7 +58,7 @@ public class AnimationManager : MonoBehaviour {
 		}
 		
 		//Call the Idle Animation function
-		if(culoarea != 16)
+		if(culoarea != Static_values.ColorRainbowSpecial)
 			RandomAnimation();
 	}
 	
@@ -114,7 +114,7 @@ public class AnimationManager : MonoBehaviour {
 			// shrink their collider.
 			if(culoarea < 9){ChangeIdleClip(5);}
 		else 
-			if(culoarea == 10 || culoarea == 12) {ChangeIdleClip(4);
+			if(culoarea == Static_values.ColorCoin || culoarea == 12) {ChangeIdleClip(4);
 				gameObject.GetComponent<SphereCollider>().radius /= 1.5f;}
 		else {ChangeIdleClip(4);}
 		
@@ -152,7 +152,7 @@ public class AnimationManager : MonoBehaviour {
 			
 			else
 			{
-				if(culoarea == 10 || culoarea == 12) gameObject.GetComponent<TriggeredBubble>().Triggered();
+				if(culoarea == Static_values.ColorCoin || culoarea == 12) gameObject.GetComponent<TriggeredBubble>().Triggered();
 				ObjectPool.instance.PoolObject(idle_animation.gameObject);
 				gameObject.SetActive(false);
 					

@@ -97,7 +97,7 @@ public class Generate_SelectedLevel : MonoBehaviour {
 				case '6':	BubbleProperties(bubble, nr, Color.gray,6     , ObjectPool.instance.GetObjectForType(anim6_00.name , false) , anim6_00);	break;
 				case '7':	BubbleProperties(bubble, nr, Color.cyan,7     , ObjectPool.instance.GetObjectForType(anim7_00.name , false) , anim7_00);	break;
 				case '8':	BubbleProperties(bubble, nr, Color.black,8    , ObjectPool.instance.GetObjectForType(anim8_00.name , false) , anim8_00);	break;
-				case 'c':	SpecialsProperties(bubble, nr, Color.white, 10, ObjectPool.instance.GetObjectForType(animC_00.name , false) , animC_00);
+				case 'c':	SpecialsProperties(bubble, nr, Color.white, Static_values.ColorCoin, ObjectPool.instance.GetObjectForType(animC_00.name , false) , animC_00);
 							// Coin and lightning specials go on layer 2 as triggers with a
 							// collider 1.5 times larger; the menu and retry buttons divide the
 							// radius by 1.5 again for codes 10 and 12 when they reset.
@@ -108,7 +108,7 @@ public class Generate_SelectedLevel : MonoBehaviour {
 	 						bubble.GetComponent<TriggeredBubble>().alien_coin=alien_coin;
 							bubble.AddComponent<Specials_methods>();
 							break;
-				case 'b':	SpecialsProperties(bubble, nr, Color.white, 11, ObjectPool.instance.GetObjectForType(animB_00.name , false) , animB_00);break;
+				case 'b':	SpecialsProperties(bubble, nr, Color.white, Static_values.ColorRock, ObjectPool.instance.GetObjectForType(animB_00.name , false) , animB_00);break;
 				case 'l':	SpecialsProperties(bubble, nr, Color.white, 12, ObjectPool.instance.GetObjectForType(animL_00.name , false) , animL_00);
 							bubble.layer=2;
 							bubble.collider.isTrigger=true;
@@ -116,14 +116,14 @@ public class Generate_SelectedLevel : MonoBehaviour {
 							if(!bubble.GetComponent<TriggeredBubble>())	bubble.AddComponent<TriggeredBubble>();
 	 						bubble.AddComponent<Specials_methods>();
 							break;				
-				case 'i':	SpecialsProperties(bubble, nr, Color.white, 13, ObjectPool.instance.GetObjectForType(animI_00.name , false) , animI_00);
+				case 'i':	SpecialsProperties(bubble, nr, Color.white, Static_values.ColorIce, ObjectPool.instance.GetObjectForType(animI_00.name , false) , animI_00);
 							TheIndestructible.LevelContainsIce=true;
 							break;
-				case 'r':	SpecialsProperties(bubble, nr, Color.white, 14, ObjectPool.instance.GetObjectForType(animR_00.name , false) , animR_00);
+				case 'r':	SpecialsProperties(bubble, nr, Color.white, Static_values.ColorRainbow, ObjectPool.instance.GetObjectForType(animR_00.name , false) , animR_00);
 							TheIndestructible.LevelContainsRainbow=true;
 		 					bubble.AddComponent<RainbowBubble>();
 							break;
-				case 'f':	SpecialsProperties(bubble, nr, Color.white, 15, ObjectPool.instance.GetObjectForType(animF_00.name , false) , animF_00);
+				case 'f':	SpecialsProperties(bubble, nr, Color.white, Static_values.ColorLightning, ObjectPool.instance.GetObjectForType(animF_00.name , false) , animF_00);
 							TheIndestructible.LevelContainsLightning=true;
 							if(!bubble.GetComponent<LightningBubble>()) bubble.AddComponent<LightningBubble>();
 	 						bubble.AddComponent<Specials_methods>();

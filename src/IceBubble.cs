@@ -43,7 +43,7 @@ public class IceBubble : MonoBehaviour {
 		{
 			// Only bubbles whose colour code is 13 are collected; the list check keeps a bubble
 			// touched by several members from being added twice.
-			if(hit_colliders1[j].gameObject.GetComponent<AnimationManager>().culoarea == 13)
+			if(hit_colliders1[j].gameObject.GetComponent<AnimationManager>().culoarea == Static_values.ColorIce)
 			{
 				if(!IceBubblez.Contains(hit_colliders1[j].gameObject)) IceBubblez.Add(hit_colliders1[j].gameObject);} }} }
 	

@@ -29,7 +29,7 @@ public class RainbowBubble : MonoBehaviour {
 	void Rainbow_bubble_functions(Collider colliderul, Collider coll_bila_lovita)
  	{
 		// Only colour code 14 is converted; any other collider, walls included, is left untouched.
-		if(colliderul.gameObject.GetComponent<AnimationManager>() && colliderul.gameObject.GetComponent<AnimationManager>().culoarea == 14)
+		if(colliderul.gameObject.GetComponent<AnimationManager>() && colliderul.gameObject.GetComponent<AnimationManager>().culoarea == Static_values.ColorRainbow)
 		{	//Change material
 			colliderul.gameObject.renderer.material = gameObject.renderer.material;
 			colliderul.gameObject.renderer.material.color = gameObject.renderer.material.color;

@@ -87,7 +87,7 @@ public class Rainbow_Special : MonoBehaviour
 	{
 		// Colliders that are no bubble (walls), colour 10 bubbles, the rainbow itself, and any
 		// bubble already recoloured this shot are skipped.
-		if(vecin.GetComponent<AnimationManager>() && vecin.GetComponent<AnimationManager>().culoarea != 10 && vecin != gameObject && !special_methods.Rainbowz.Contains(vecin.gameObject))
+		if(vecin.GetComponent<AnimationManager>() && vecin.GetComponent<AnimationManager>().culoarea != Static_values.ColorCoin && vecin != gameObject && !special_methods.Rainbowz.Contains(vecin.gameObject))
 		{
 			special_methods.Rainbowz.Add(vecin.gameObject);
 			// A colour drawn for a special struck bubble brings that colour's material and

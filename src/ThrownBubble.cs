@@ -235,9 +235,9 @@ public class ThrownBubble : MonoBehaviour
 
                     // Rainbow (colour 14) and lightning (colour 15) neighbours fire their effects
                     // when touched.
-                    if (TheIndestructible.LevelContainsRainbow && hitColliders[i].gameObject.GetComponent<AnimationManager>().culoarea == 14)
+                    if (TheIndestructible.LevelContainsRainbow && hitColliders[i].gameObject.GetComponent<AnimationManager>().culoarea == Static_values.ColorRainbow)
                         hitColliders[i].GetComponent<RainbowBubble>().Rainbow_Bubble(gameObject.collider);
-                    if (TheIndestructible.LevelContainsLightning && hitColliders[i].GetComponent<AnimationManager>().culoarea == 15)
+                    if (TheIndestructible.LevelContainsLightning && hitColliders[i].GetComponent<AnimationManager>().culoarea == Static_values.ColorLightning)
                         hitColliders[i].GetComponent<LightningBubble>().Lightning_actions(gameObject);
                     // A neighbour is added only if its Lerping is idle, so one bubble is never
                     // queued twice in Vecinii.
@@ -572,7 +572,7 @@ public class ThrownBubble : MonoBehaviour
                 // Only top-row clones of colour 13 touching the matched group become ice to
                 // convert.
                 if (vecini[index].gameObject.name == "bilasus(Clone)" && 
-                    vecini[index].gameObject.GetComponent<AnimationManager>().culoarea == 13 &&
+                    vecini[index].gameObject.GetComponent<AnimationManager>().culoarea == Static_values.ColorIce &&
                     !gameObject.GetComponent<Specials_methods>().IceBubbles.Contains(vecini[index].gameObject))
                     gameObject.GetComponent<Specials_methods>().IceBubbles.Add(vecini[index].gameObject);
             }

@@ -17,7 +17,7 @@ public class TriggeredBubble : MonoBehaviour {
 			if(gameObject.GetComponent<AnimationManager>().culoarea == 12) TriggeredBubblesActions(coll);
 			
 			//If this is a coin, play sound and start functions
-			if(gameObject.GetComponent<AnimationManager>().culoarea == 10)
+			if(gameObject.GetComponent<AnimationManager>().culoarea == Static_values.ColorCoin)
 		{
 			{x.PlayOneShot(alien_coin, 1f);
 			TriggeredBubblesActions(coll);

@@ -35,7 +35,7 @@ public class buton_meniu : MonoBehaviour {
 				color= lista[i].GetComponent<AnimationManager>().culoarea;	
 				// Reverses the 1.5 times collider enlargement given to coin (10) and lightning
 				// (12) bubbles.
-				if(color==12||color==10){
+				if(color==12||color==Static_values.ColorCoin){
 					lista[i].gameObject.GetComponent<SphereCollider>().radius=lista[i].gameObject.GetComponent<SphereCollider>().radius/1.5f;}
 			ObjectPool.instance.PoolObject(lista[i].transform.GetChild(0).gameObject);}			
 			lista[i].gameObject.SetActive(false);

@@ -29,7 +29,7 @@ public class buton_retry : MonoBehaviour {
 			
 			if(lista[i].transform.childCount>=1){
 				// Undoes the 1.5 times collider enlargement given to coin and lightning bubbles.
-				if(lista[i].GetComponent<AnimationManager>().culoarea==12||lista[i].GetComponent<AnimationManager>().culoarea==10){
+				if(lista[i].GetComponent<AnimationManager>().culoarea==12||lista[i].GetComponent<AnimationManager>().culoarea==Static_values.ColorCoin){
 					lista[i].GetComponent<SphereCollider>().radius=lista[i].GetComponent<SphereCollider>().radius/1.5f;}
 				ObjectPool.instance.PoolObject(lista[i].transform.GetChild(0).gameObject);}
 			lista[i].gameObject.SetActive(false);

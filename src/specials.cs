@@ -102,7 +102,7 @@ public class specials : MonoBehaviour {
 						target_bubble.AddComponent("Rainbow_Special");
 						target_bubble.GetComponent <Rainbow_Special> ().radius = 0.5f;
 						target_bubble.GetComponent<Rainbow_Special>().tunul = tun.transform.GetChild(0).gameObject;
-						Activating_Rainbow_Bomb(target_bubble, rainbow1, 16);
+						Activating_Rainbow_Bomb(target_bubble, rainbow1, Static_values.ColorRainbowSpecial);
 						TheIndestructible.rainbow1 --;
 					}
 					break;
@@ -113,7 +113,7 @@ public class specials : MonoBehaviour {
 						target_bubble.GetComponent <Bomb_Special> ().radius = 0.5f;
 						target_bubble.GetComponent<Bomb_Special>().explosion = explode_bomb1;
 						target_bubble.GetComponent<Bomb_Special>().tunul = tun.transform.GetChild(0).gameObject;
-						Activating_Rainbow_Bomb(target_bubble, bomb1, 17);
+						Activating_Rainbow_Bomb(target_bubble, bomb1, Static_values.ColorBomb);
 						TheIndestructible.bomb1 --;
 					}
 					break;
@@ -177,7 +177,7 @@ public class specials : MonoBehaviour {
 						// Only slot 2's rainbow sets radius_check.
 						target_bubble.GetComponent <Rainbow_Special> ().radius_check = true;
 						target_bubble.GetComponent<Rainbow_Special>().tunul = tun.transform.GetChild(0).gameObject;
-						Activating_Rainbow_Bomb(target_bubble, rainbow2, 16);
+						Activating_Rainbow_Bomb(target_bubble, rainbow2, Static_values.ColorRainbowSpecial);
 						TheIndestructible.rainbow2 --;
 					}
 					break;
@@ -188,7 +188,7 @@ public class specials : MonoBehaviour {
 						target_bubble.GetComponent <Bomb_Special> ().radius = 1.1f;
 						target_bubble.GetComponent<Bomb_Special>().explosion = explode_bomb2;
 						target_bubble.GetComponent<Bomb_Special>().tunul = tun.transform.GetChild(0).gameObject;
-						Activating_Rainbow_Bomb(target_bubble, bomb2, 17);
+						Activating_Rainbow_Bomb(target_bubble, bomb2, Static_values.ColorBomb);
 						TheIndestructible.bomb2 --;
 					}
 					break;
