@@ -44,7 +44,7 @@ public class AnimationManager : MonoBehaviour {
 		{
 			if(culoarea != 9 && culoarea != Static_values.ColorRainbowSpecial)
 			{
-			ChangeIdleClip(0); 
+			ChangeIdleClip(Static_values.BaseIdle); 
 			rainbow = false;
 			
 			//If the name starts with "bila(bila", change it to look like a normal one
@@ -100,7 +100,7 @@ public class AnimationManager : MonoBehaviour {
 		// The idle loop continues only while done_transforming is set, and stops once the bubble
 		// is tagged for destruction.
 		if(done_transforming)
-		{ChangeIdleClip(0);
+		{ChangeIdleClip(Static_values.BaseIdle);
 			if(gameObject.tag != "todestroy"){RandomAnimation();}}
 	}
 
@@ -110,13 +110,13 @@ public class AnimationManager : MonoBehaviour {
 	    {	StopCoroutine("StartAnimating");
 		
 		if(!idle_animation) {idle_animation = gameObject.transform.GetChild(0).GetComponent<Uni2DSprite>();}
-			// Codes below 9 use clip 5; every other code uses clip 4, and codes 10 and 12 also
+			// Codes below 9 use the death clip; every other code uses the special death clip, and codes 10 and 12 also
 			// shrink their collider.
-			if(culoarea < 9){ChangeIdleClip(5);}
+			if(culoarea < 9){ChangeIdleClip(Static_values.Death);}
 		else 
-			if(culoarea == Static_values.ColorCoin || culoarea == 12) {ChangeIdleClip(4);
+			if(culoarea == Static_values.ColorCoin || culoarea == 12) {ChangeIdleClip(Static_values.SpecialDeath);
 				gameObject.GetComponent<SphereCollider>().radius /= 1.5f;}
-		else {ChangeIdleClip(4);}
+		else {ChangeIdleClip(Static_values.SpecialDeath);}
 		
 		gameObject.GetComponent<SphereCollider>().enabled = false;
 		

@@ -302,8 +302,8 @@ public class Cannon_Actions : MonoBehaviour {
 		if(anim_culoare)
 		{
 			anim_culoare.transform.position=anim_position;
-			// The idle colour animation starts from clip index 4.
-			anim_culoare.GetComponent<Uni2DSprite>().spriteAnimation.StartClipIndex=4;
+			// The idle colour animation starts from the cannon idle clip.
+			anim_culoare.GetComponent<Uni2DSprite>().spriteAnimation.StartClipIndex=Static_values.CannonIdle;
 			anim_culoare.GetComponent<Uni2DSprite>().spriteAnimation.Start(anim_culoare.GetComponent<Uni2DSprite>());
 		}
 	}

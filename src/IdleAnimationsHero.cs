@@ -11,12 +11,12 @@ public class IdleAnimationsHero : MonoBehaviour {
 	}
 
 	public IEnumerator IdleAnimating () {
-		// Every 15 seconds the sprite is checked; the idle clip plays only when clip 0 is current,
+		// Every 15 seconds the sprite is checked; the idle clip plays only when the base idle clip is current,
 		// otherwise the wait restarts.
 		yield return new WaitForSeconds(15f);
-		if(hero_anim.spriteAnimation.CurrentClipIndex==0)
+		if(hero_anim.spriteAnimation.CurrentClipIndex==Static_values.Monster_IdleBase)
 		{
-			GetComponent<BubbleListContainer>().ChangeAnim(hero_anim,1);
+			GetComponent<BubbleListContainer>().ChangeAnim(hero_anim,Static_values.Monster_Idle2);
 		}
 		else
 			StartCoroutine(IdleAnimating ());

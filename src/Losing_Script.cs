@@ -26,7 +26,7 @@ public class Losing_Script : MonoBehaviour {
 				magenta_bar.SetActive(false);
 				red_bar.SetActive(true);
 				hero=heroes.transform.GetChild(0).GetComponent<Uni2DSprite>();
-				hero.GetComponent<BubbleListContainer>().ChangeAnim(hero,3);
+				hero.GetComponent<BubbleListContainer>().ChangeAnim(hero,Static_values.Monster_Sad);
 			}
 			if(Mathf.Abs(altalista[i].transform.position.y-gameObject.transform.position.y)<0.5f && !Lose.activeInHierarchy)
 			{
@@ -52,7 +52,7 @@ public class Losing_Script : MonoBehaviour {
             magenta_bar.SetActive(false);
             red_bar.SetActive(true);
             hero=heroes.transform.GetChild(0).GetComponent<Uni2DSprite>();
-            hero.GetComponent<BubbleListContainer>().ChangeAnim(hero,3);
+            hero.GetComponent<BubbleListContainer>().ChangeAnim(hero,Static_values.Monster_Sad);
             NGUITools.SetActive(Lose,true);
             parent=Lose.transform.parent.gameObject;
             parent.GetComponent<moving_modals>().parentObject=Lose;

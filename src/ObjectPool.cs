@@ -138,7 +138,7 @@ public class ObjectPool : MonoBehaviour
 					obj.transform.position=Vector3.zero;
 					obj.renderer.enabled=true;
 					anim = obj.GetComponent<Uni2DSprite>();
-					anim.spriteAnimation.StartClipIndex = 0;
+					anim.spriteAnimation.StartClipIndex = Static_values.BaseIdle;
 					anim.spriteAnimation.Start(anim.GetComponent<Uni2DSprite>());
 					
 				}

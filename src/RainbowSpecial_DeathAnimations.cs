@@ -18,9 +18,9 @@ public class RainbowSpecial_DeathAnimations : MonoBehaviour {
 
 			color = gameObject.GetComponent<AnimationManager>().culoarea;
 			if(color < 9)
-				anim_spr.spriteAnimation.StartClipIndex = 5;
+				anim_spr.spriteAnimation.StartClipIndex = Static_values.Death;
 			else
-				anim_spr.spriteAnimation.StartClipIndex = 4;
+				anim_spr.spriteAnimation.StartClipIndex = Static_values.SpecialDeath;
 			anim_spr.spriteAnimation.Start(anim_spr);
 			gameObject.name = "bila(" + gameObject.name;
 			if(anim_spr != null)

@@ -492,7 +492,7 @@ public class ThrownBubble : MonoBehaviour
             if (TheIndestructible.combo_counter >= 2)
             {
                 hero = GameObject.FindGameObjectWithTag("hero").GetComponent<Uni2DSprite>();
-                hero.GetComponent<BubbleListContainer>().ChangeAnim(hero, 2);
+                hero.GetComponent<BubbleListContainer>().ChangeAnim(hero, Static_values.Monster_Happy);
             }
             if (TheIndestructible.combo_counter >= 2)
                 stats.scorul += 100 * TheIndestructible.combo_counter;
@@ -633,7 +633,7 @@ public class ThrownBubble : MonoBehaviour
     {
         transform_anim = GO.transform.GetChild(0).GetComponent<Uni2DSprite>();
 
-        transform_anim.spriteAnimation.StartClipIndex = 6;
+        transform_anim.spriteAnimation.StartClipIndex = Static_values.Transform;
         transform_anim.spriteAnimation.Start(transform_anim);
 
         // Both values are integers, so this uses integer division unless FrameRate is a float.
