@@ -75,7 +75,7 @@ public class Bomb_Special : MonoBehaviour
         for (int i = specials_methods.HitByBomb.Count - 1; i >= 0; i--)
         {
             centrul_bilei = specials_methods.HitByBomb[i].gameObject.transform.renderer.bounds.center;
-            specials_methods.HitNeighbours(centrul_bilei, 0.5f);
+            specials_methods.HitNeighbours(centrul_bilei, Static_values.radius1);
             specials_methods.HitByBomb.RemoveAt(i);
         }
         specials_methods.CheckOrDestroy(nr);

@@ -116,7 +116,7 @@ public class Gas_Bullet : MonoBehaviour
 		{
 			GameObject target = gas_hit[j].gameObject;
 			Vector3 centrul_bilei = target.transform.renderer.bounds.center;
-			gameObject.GetComponent<Specials_methods>().HitNeighbours(centrul_bilei, 0.5f);
+			gameObject.GetComponent<Specials_methods>().HitNeighbours(centrul_bilei, Static_values.radius1);
 			gas_hit.RemoveAt(j);
 		}
 		

@@ -37,7 +37,7 @@ public class IceBubble : MonoBehaviour {
 	// Walks the same-colour group from its last entry down, sampling a 0.5 radius sphere around
 	// each member.
 	for(int i = coll.GetComponent<ThrownBubble>().SameColor.Count - 1;i >= 0 ;i--)
-	{Collider[] hit_colliders1 = Physics.OverlapSphere(coll.GetComponent<ThrownBubble>().SameColor[i].transform.renderer.bounds.center, 0.5f);
+	{Collider[] hit_colliders1 = Physics.OverlapSphere(coll.GetComponent<ThrownBubble>().SameColor[i].transform.renderer.bounds.center, Static_values.radius1);
 		for (int j = 0; j < hit_colliders1.Length; j++)
 		{if(hit_colliders1[j].gameObject.name == "bilasus(Clone)")
 		{

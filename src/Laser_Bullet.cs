@@ -46,7 +46,7 @@ public class Laser_Bullet : MonoBehaviour
 		for(int j = special_methods.HitByBomb.Count-1; j >= 0; j--) 
 		{
 			centrul_bilei = special_methods.HitByBomb[j].gameObject.transform.renderer.bounds.center;
-			special_methods.HitNeighbours(centrul_bilei, 0.5f);
+			special_methods.HitNeighbours(centrul_bilei, Static_values.radius1);
 			special_methods.HitByBomb.RemoveAt(j);
 		}
 		

@@ -54,7 +54,7 @@ public class LightningBubble : MonoBehaviour {
 		for (int j = struckByLightning.Count - 1;j >= 0;j--)
 		{bubble = struckByLightning[j].gameObject;
 			centrul = bubble.transform.renderer.bounds.center;
-			specials_methods.HitNeighbours(centrul, 0.5f);
+			specials_methods.HitNeighbours(centrul, Static_values.radius1);
 			// Neighbours of every struck bubble are gathered before the hanging check, which then
 			// skips the positions recorded above.
 			struckByLightning.RemoveAt(j);

@@ -17,7 +17,7 @@ public class RainbowBubble : MonoBehaviour {
  {
 		// The thrown bubble itself goes through the same conversion before its neighbours do.
 		Rainbow_bubble_functions(gameObject.collider, coll_bila_lovita);
-		Collider[] hit_colliders1 = Physics.OverlapSphere(coll_bila_lovita.transform.renderer.bounds.center, 0.5f);
+		Collider[] hit_colliders1 = Physics.OverlapSphere(coll_bila_lovita.transform.renderer.bounds.center, Static_values.radius1);
 		foreach(Collider colliderul in hit_colliders1){
 		Rainbow_bubble_functions(colliderul, coll_bila_lovita);	 }
 	}

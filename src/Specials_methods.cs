@@ -78,7 +78,7 @@ public class Specials_methods : MonoBehaviour {
 
 				// A result of 0 means the flood found the ceiling, so the gathered group stays and
 				// the list is cleared.
-				if(IsAttachedToWall(centrul, 0.5f, nr, 1) == 0)
+				if(IsAttachedToWall(centrul, Static_values.radius1, nr, 1) == 0)
 				{
 					EmptyLists(toDestroy);
 				}
@@ -130,7 +130,7 @@ public class Specials_methods : MonoBehaviour {
 					//To see if every neighbour touches the ceiling and also
 					//to add every neighbour to List if it`s not already added
 					
-					if(IsAttachedToWall(di, 0.5f, numar, verificat) == 1)
+					if(IsAttachedToWall(di, Static_values.radius1, numar, verificat) == 1)
 					{verificat = 1;}
 					
 					else verificat = 0;

@@ -204,9 +204,9 @@ public class ThrownBubble : MonoBehaviour
         SameColor.Add(gameObject);  // add it to the bubble list :D
         // The order matters: the lists are filled first, then matches are destroyed, then
         // neighbours are nudged. DestroySameColor reads what CheckAndAddToLists collected.
-        CheckAndAddToLists(centrul_bilei, 0.5f);   // make the specific actions according to collider color
+        CheckAndAddToLists(centrul_bilei, Static_values.radius1);   // make the specific actions according to collider color
         DestroySameColor();  //open connection animations - associated to every sample cut
-        ActivateLerping(centrul_bilei, 0.5f);   //bunch of extra actions that solve the collision force
+        ActivateLerping(centrul_bilei, Static_values.radius1);   //bunch of extra actions that solve the collision force
 
         RemoveScript(coll);  // stop ball rotation
     }
@@ -292,7 +292,7 @@ public class ThrownBubble : MonoBehaviour
             centrul = notAlike[lungimea].gameObject.transform.renderer.bounds.center;
             // A result of 0 is treated as attached, so the candidate list is thrown away without
             // scoring.
-            if (specials_methods.IsAttachedToWall(centrul, 0.5f, numar, 1) == 0)
+            if (specials_methods.IsAttachedToWall(centrul, Static_values.radius1, numar, 1) == 0)
                 specials_methods.EmptyLists(specials_methods.toDestroy);
             else
             {
@@ -549,7 +549,7 @@ public class ThrownBubble : MonoBehaviour
                     {
                         SameColor.Add(coll.gameObject);
                         centr = coll.gameObject.transform.renderer.bounds.center;
-                        CheckAndAddToLists(centr, 0.5f);
+                        CheckAndAddToLists(centr, Static_values.radius1);
                     }
                 }
                 else
@@ -565,7 +565,7 @@ public class ThrownBubble : MonoBehaviour
 
         for (lungimea = SameColor.Count - 1; lungimea >= 0; lungimea--)
         {
-            vecini = Physics.OverlapSphere(SameColor[lungimea].transform.renderer.bounds.center, 0.5f);
+            vecini = Physics.OverlapSphere(SameColor[lungimea].transform.renderer.bounds.center, Static_values.radius1);
 
             for (index = 0; index < vecini.Length; index++)
             {

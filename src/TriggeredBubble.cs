@@ -35,7 +35,7 @@ public class TriggeredBubble : MonoBehaviour {
 		// The neighbour check is skipped when the entering collider sits at this bubble's exact
 		// position.
 		if(coll.transform.position != gameObject.transform.position)
-			{specials_methods.HitNeighbours(centrul, 0.5f);
+			{specials_methods.HitNeighbours(centrul, Static_values.radius1);
 		specials_methods.CheckOrDestroy(0);}
 		// The tag guard counts this bubble toward the win check only once.
 		if(gameObject.tag != "todestroy")
