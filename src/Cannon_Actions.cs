@@ -315,7 +315,7 @@ public class Cannon_Actions : MonoBehaviour {
 		c=ms.x-cord.x;
 		a=Mathf.Sqrt(b*b+c*c);
 		m=c/a;
-		unghi=Mathf.Asin(m)*57.29578f;
+		unghi=Mathf.Asin(m)*Mathf.Rad2Deg;
 		if(unghi<=55 && unghi>=-55)
 		{
 			AngleValue = new Vector3 (0,0,-unghi);

@@ -6,7 +6,7 @@ public class Generator : MonoBehaviour {
 
 	private int[,] result;
 	private int[] colors = {1, 2, 3, 4, 5, 6, 7, 8};
-	private bool[] positions = new bool[12];
+	private bool[] positions = new bool[LENGTH];
 	private List<int> positionsList = new List<int>();
 
 	private int[] colorsNear = new int[4];

@@ -14,9 +14,9 @@ public class Hints : MonoBehaviour {
 		"If the bubbles reach the barrier at the bottom of the screen, you'll fail the level",
 		"You need at least 2 bubbles together to trigger a detonation",
 		"If the bubbles in the level have the same colour, your bubbles will have the same colour",
-		"You'll need " + 100 +" stars to unlock the first ability for every hero",
-		"You'll need " + 250 +" stars to unlock the second ability for every hero",
-		"If you gather " + 400 +" stars, you'll be able to purchase more charges for your hero abilities"
+		"You'll need " + (int)HeroRankClassification.Lieut +" stars to unlock the first ability for every hero",
+		"You'll need " + (int)HeroRankClassification.Major +" stars to unlock the second ability for every hero",
+		"If you gather " + (int)HeroRankClassification.General +" stars, you'll be able to purchase more charges for your hero abilities"
 
 
 	};
