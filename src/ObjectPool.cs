@@ -139,7 +139,7 @@ public class ObjectPool : MonoBehaviour
 					obj.renderer.enabled=true;
 					anim = obj.GetComponent<Uni2DSprite>();
 					anim.spriteAnimation.StartClipIndex = Static_values.BaseIdle;
-					anim.spriteAnimation.Start(anim.GetComponent<Uni2DSprite>());
+					anim.spriteAnimation.Start(anim);
 					
 				}
 				

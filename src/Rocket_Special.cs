@@ -48,7 +48,7 @@ public class Rocket_Special : MonoBehaviour
 				{
 					MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 0.0f));
 					// Fixed z keeps the marker at its own depth in front of the bubbles.
-					target_sprite.transform.transform.position = new Vector3(MousePosition.x, MousePosition.y, -3.371408f);
+					target_sprite.transform.position = new Vector3(MousePosition.x, MousePosition.y, -3.371408f);
 				}
 				if (touch.phase == TouchPhase.Ended)
 				{
@@ -81,14 +81,14 @@ public class Rocket_Special : MonoBehaviour
 			if (Input.GetMouseButton(0))
 			{
 				MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.0f));
-				target_sprite.transform.transform.position = new Vector3(MousePosition.x, MousePosition.y, -3.371408f);
+				target_sprite.transform.position = new Vector3(MousePosition.x, MousePosition.y, -3.371408f);
 			}
 		}
 	}
 
 	private void OnClick_Rocket_Actions()
 	{
-		target_sprite.transform.transform.position = new Vector3(MousePosition.x, MousePosition.y, -3.371408f);
+		target_sprite.transform.position = new Vector3(MousePosition.x, MousePosition.y, -3.371408f);
 		// Direction is worked out once at launch; Lansare uses it for the whole flight.
 		directia_rachetei = new Vector3(target_sprite.transform.position.x - gameObject.transform.GetChild(child_nr).gameObject.transform.position.x, 
 								 target_sprite.transform.position.y - gameObject.transform.GetChild(child_nr).gameObject.transform.position.y, 0.0f);

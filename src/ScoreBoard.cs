@@ -288,9 +288,7 @@ public class ScoreBoard : MonoBehaviour
         {
             Dictionary<string, object> responseObject = Json.Deserialize(scores.text) as Dictionary<string, object>;
 
-            List<object> levelScoreData = new List<object>();
-
-            levelScoreData = (List<object>)responseObject["scores"];
+            List<object> levelScoreData = (List<object>)responseObject["scores"];
 
             players.Clear();
             for (int i = 0; i < levelScoreData.Count; i++)
@@ -367,9 +365,7 @@ public class ScoreBoard : MonoBehaviour
 		{
 			Dictionary<string, object> responseObject = Json.Deserialize(scores.text) as Dictionary<string, object>;
             
-			List<object> levelScoreData = new List<object>();
-
-            levelScoreData = (List<object>)responseObject["scores"];
+			List<object> levelScoreData = (List<object>)responseObject["scores"];
 			
 			players.Clear();
 			for (int i = 0; i < levelScoreData.Count; i++)

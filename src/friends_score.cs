@@ -84,8 +84,7 @@ public class friends_score : MonoBehaviour {
 		if ( string.IsNullOrEmpty( url.error )) 
 		{
 			responseObject = Json.Deserialize(url.text) as Dictionary<string, object>;
-			List<object> levelScoreData = new List<object>();
-			levelScoreData = (List<object>) responseObject["scores"];
+			List<object> levelScoreData = (List<object>) responseObject["scores"];
 			for (int i = 0 ; i < levelScoreData.Count; i++) 
 			{
 				Dictionary<string, object> score = levelScoreData[i] as Dictionary<string, object>;

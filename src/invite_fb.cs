@@ -36,8 +36,7 @@ public class invite_fb : MonoBehaviour {
 	void Invite_Friends()
 	{
 		String message = "Help me defend the galaxy in Bubble Mania - Galaxy Defense";
-		FacebookDelegate callback = Callback;
-        FB.AppRequest(message, null, null, null, null, string.Empty, string.Empty, callback);
+        FB.AppRequest(message, null, null, null, null, string.Empty, string.Empty, Callback);
 	}
 	
 	void Callback( FBResult result )
@@ -48,15 +47,14 @@ public class invite_fb : MonoBehaviour {
 		} 
 		else if (!String.IsNullOrEmpty( result.Text)) 
 		{
-			const string key = inviteKey;
-			if(PlayerPrefs.GetString(key, DateTime.MinValue.ToString("d")).Equals(DateTime.Now.ToString("d")))
+			if(PlayerPrefs.GetString(inviteKey, DateTime.MinValue.ToString("d")).Equals(DateTime.Now.ToString("d")))
 			  return;
 			
 			var jsonDictionary = Json.Deserialize( result.Text ) as Dictionary<string,object>;
 			var to = (List<object>) jsonDictionary[ "to" ];
 			if( to.Count > 0 ) {
 				TheIndestructible.coins += LP_AdsManager.inviteVal;
-				PlayerPrefs.SetString(key, DateTime.Now.ToString("d"));
+				PlayerPrefs.SetString(inviteKey, DateTime.Now.ToString("d"));
 			}
 		}
 	}

@@ -58,11 +58,10 @@ public class share_fb : MonoBehaviour {
 			}
 		}
 		// add reward
-		const string key = shareKey;
-		if(PlayerPrefs.GetString(key, DateTime.MinValue.ToString("d")).Equals(DateTime.Now.ToString("d")))
+		if(PlayerPrefs.GetString(shareKey, DateTime.MinValue.ToString("d")).Equals(DateTime.Now.ToString("d")))
 			return;
 		
 		TheIndestructible.coins += LP_AdsManager.shareVal;
-		PlayerPrefs.SetString(key, DateTime.Now.ToString("d"));
+		PlayerPrefs.SetString(shareKey, DateTime.Now.ToString("d"));
 	}
 }

@@ -27,8 +27,8 @@ public class start_level : MonoBehaviour {
 		// Progress key is "lvl " plus button name, world name and mode; any stored value above
 		// zero counts as played.
 		nivelul="lvl "+name+world.name+TheIndestructible.joc;
-		spriteul=(UISprite)gameObject.transform.GetChild(0).GetComponent<UISprite>();
-		parent_btn=(UIButton)gameObject.GetComponent<UIButton>();
+		spriteul=gameObject.transform.GetChild(0).GetComponent<UISprite>();
+		parent_btn=gameObject.GetComponent<UIButton>();
 		
 		
 		// Played wins over being the current level, so a played level is never enlarged or
@@ -46,7 +46,7 @@ public class start_level : MonoBehaviour {
 		}else if(name==lvl && world.name==w){
 
 			current=gameObject;
-			spriteul=(UISprite)current.transform.GetChild(0).GetComponent<UISprite>();
+			spriteul=current.transform.GetChild(0).GetComponent<UISprite>();
 			parent_btn.normalSprite="level_unplayed_unlocked";
 			levelLocked=false;
 

@@ -52,9 +52,8 @@ public class test_parse : MonoBehaviour {
 					Debug.Log(nof+" nou");
 					if(nof==mail)
 					{
-						ParseObject mygamestats=getstats;
-						mygamestats ["coins"] = 10;
-						mygamestats.SaveAsync();
+						getstats ["coins"] = 10;
+						getstats.SaveAsync();
 					}
 				}
 				}
