@@ -44,10 +44,10 @@ public class AndroidBackButtonPressed : MonoBehaviour {
 		}
 	}
 	
-	void OnApplicationPause(bool focusStatus)
+	void OnApplicationPause(bool pauseStatus)
 	{
 		// leaving the game, pause it
-		if(focusStatus && Application.loadedLevel == 2)
+		if(pauseStatus && Application.loadedLevel == 2)
 		{
 			PauseButton.GetComponent<ButonulDePauza>().Selected();
 		}

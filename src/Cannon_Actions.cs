@@ -177,15 +177,15 @@ public class Cannon_Actions : MonoBehaviour {
 	}
 
 	void SideWallHit (RaycastHit center,Ray C) {
-		Vector3 adaosss;
+		Vector3 adaos;
 		// The reflected ray starts slightly away from the wall, shifted sideways by about 0.247
 		// towards the field from the wall it hit (the left wall lies at negative x) and down by
 		// 0.66, so it does not hit the same wall again.
 		if(center.point.x<0)
-			adaosss=new Vector3(-0.247169f,(betterpoint.x)*2,0);
+			adaos=new Vector3(-0.247169f,(betterpoint.x)*2,0);
 		else
-			adaosss=new Vector3(0.247169f,(betterpoint.x)*2,0);
-		Ray NewSightOnCenter=new Ray(center.point-adaosss,Vector3.Reflect(C.direction,center.normal));
+			adaos=new Vector3(0.247169f,(betterpoint.x)*2,0);
+		Ray NewSightOnCenter=new Ray(center.point-adaos,Vector3.Reflect(C.direction,center.normal));
 		HitTarget(NewSightOnCenter);
 	}
 

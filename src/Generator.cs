@@ -84,10 +84,10 @@ public class Generator : MonoBehaviour {
 		if (UnityEngine.Random.Range(1, 101) <= 33)
 		{
 			// counting the neighbour colors in array
-			int j2 = 0;
-			for (; j2 < this.colorsNear.Length && this.colorsNear[j2] != 0; j2 ++);
-			if (j2 > 0)
-				return (this.colorsNear[UnityEngine.Random.Range(0, j2)]);
+			int colorsNearCount = 0;
+			for (; colorsNearCount < this.colorsNear.Length && this.colorsNear[colorsNearCount] != 0; colorsNearCount ++);
+			if (colorsNearCount > 0)
+				return (this.colorsNear[UnityEngine.Random.Range(0, colorsNearCount)]);
 		}
 		return (this.colors[UnityEngine.Random.Range(0, numberOfColors)]);
 	}
@@ -96,20 +96,20 @@ public class Generator : MonoBehaviour {
 	{
 		this.getConfiguration(5);
 		
-		string e = String.Empty;
+		string level = String.Empty;
 		
 		for (int i = 0; i < HEIGHT; i ++)
 		{
-			e += "[";
-			if (i == 0) e += "[";
+			level += "[";
+			if (i == 0) level += "[";
 			for (int j = 0; j < LENGTH; j ++)
 			{
-				e += this.result[i, j] + (j != 11 ? "," : String.Empty);
+				level += this.result[i, j] + (j != 11 ? "," : String.Empty);
 			}
-			if (i == 19) e += "]";
-			e += "],\n";
+			if (i == 19) level += "]";
+			level += "],\n";
 		}
-		UnityEngine.Debug.Log(e);
+		UnityEngine.Debug.Log(level);
 	}
 
 	//function to make a limit of balls at every row

@@ -7,12 +7,12 @@ using System.Collections;
 public class LabelDeactivate : MonoBehaviour {
 
 	public float alpha_value;
-	private UILabel text_alpha;
+	private UILabel label;
 	
 	void OnEnable()
 	{
 		//Get UILabel so we know to modify it`s alpha
-		text_alpha = gameObject.GetComponent<UILabel>();
+		label = gameObject.GetComponent<UILabel>();
 		StartCoroutine(CallLabelFadeout());
 	}
 	
@@ -29,10 +29,10 @@ public class LabelDeactivate : MonoBehaviour {
 	{while(true){
 			
 			//If it`s alpha is above 0, substract alpha value, else, return label to it`s initial state
-			if(text_alpha.alpha > 0)
-			{text_alpha.alpha -= alpha_down;}
+			if(label.alpha > 0)
+			{label.alpha -= alpha_down;}
 			else
-			{text_alpha.fontSize = 130;
+			{label.fontSize = 130;
 				ObjectPool.instance_labeled.PoolObject(gameObject);
 				gameObject.SetActive(false);
 				yield break;
@@ -42,8 +42,8 @@ public class LabelDeactivate : MonoBehaviour {
 	
 	//Make label bigger
 	IEnumerator LabelZoom()
-	{while(true){if(text_alpha.fontSize < 180)
-		{text_alpha.fontSize +=1;}
+	{while(true){if(label.fontSize < 180)
+		{label.fontSize +=1;}
 			else {
 				yield break;}
 			yield return new WaitForEndOfFrame();}

@@ -86,7 +86,7 @@ public class Laser_Special : MonoBehaviour
 		}
 	}
 
-	private void OnClick_Laser_Actions(Vector3 input_type, GameObject laser)
+	private void OnClick_Laser_Actions(Vector3 screen_position, GameObject laser)
 	{
 		laser_activated = false;
 		StopCoroutine("Laser_Science"); 
@@ -95,11 +95,11 @@ public class Laser_Special : MonoBehaviour
 		// the 55 degree line through the laser, which keeps the aim on the edge of the clamp.
 		if(Angle.z != 55 && Angle.z != -55) 
 		{
-			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(input_type.x, input_type.y, 0.0f));
+			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(screen_position.x, screen_position.y, 0.0f));
 		}
 		else
 		{
-			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(input_type.x, input_type.y, 0.0f));
+			MousePosition = Camera.main.ScreenToWorldPoint(new Vector3(screen_position.x, screen_position.y, 0.0f));
 			MousePosition.x = laser.transform.position.x - (MousePosition.y - laser.transform.position.y) * Mathf.Tan(Angle.z * Mathf.Deg2Rad);
 		}
 		

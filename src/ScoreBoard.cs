@@ -348,9 +348,9 @@ public class ScoreBoard : MonoBehaviour
 	{
         var requestData = "{\"user_id\":\"" + (FB.IsLoggedIn ? FB.UserId : "0") + "\",\"level\":\"" + scoreKey + "\"}";
 
-        bool isLoggedIIn = FB.IsLoggedIn;
+        bool isLoggedIn = FB.IsLoggedIn;
 
-		if (isLoggedIIn)
+		if (isLoggedIn)
 		{
 			this.GetFriendList();
 		}
@@ -377,7 +377,7 @@ public class ScoreBoard : MonoBehaviour
 			
 			players.Sort();
 
-            while (!this.friendIdsFetched && isLoggedIIn)
+            while (!this.friendIdsFetched && isLoggedIn)
             {
                 yield return new WaitForEndOfFrame();
             }
@@ -388,7 +388,7 @@ public class ScoreBoard : MonoBehaviour
 				firstPlace.points.text = players[0].userScore.ToString();
                 firstPlace.SetStars(players[0].stars);
 
-				if (isLoggedIIn && this.friendIds.Contains(firstPlace.facebookId))
+				if (isLoggedIn && this.friendIds.Contains(firstPlace.facebookId))
 				{
 					firstPlace.isFriend.spriteName = "fbFriend";
 				}
@@ -406,7 +406,7 @@ public class ScoreBoard : MonoBehaviour
                 secondPlace.points.text = players[1].userScore.ToString();
                 secondPlace.SetStars(players[1].stars);
 
-                if (isLoggedIIn && this.friendIds.Contains(secondPlace.facebookId))
+                if (isLoggedIn && this.friendIds.Contains(secondPlace.facebookId))
 				{
 					secondPlace.isFriend.spriteName = "fbFriend";
 				}
@@ -424,7 +424,7 @@ public class ScoreBoard : MonoBehaviour
                 thirdPlace.points.text = players[2].userScore.ToString();
                 thirdPlace.SetStars(players[2].stars);
                     
-                if (isLoggedIIn && this.friendIds.Contains(thirdPlace.facebookId))
+                if (isLoggedIn && this.friendIds.Contains(thirdPlace.facebookId))
 				{
 					thirdPlace.isFriend.spriteName = "fbFriend";
 				}
@@ -436,7 +436,7 @@ public class ScoreBoard : MonoBehaviour
                 StartCoroutine(GetPlayerPicture(thirdPlace, "Third Place"));
 			}
 
-            if (isLoggedIIn)
+            if (isLoggedIn)
             {
                 var me = players.Find(x => x.userId.Equals(FB.UserId));
                 // Update player info if player is in score list

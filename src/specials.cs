@@ -304,7 +304,7 @@ public class specials : MonoBehaviour {
 	/// </summary>
 	void Activating_Rocket(GameObject target_bbl, int child_nr,GameObject Xplode, float radius)
 	{
-		TargetBubbleDeactivate(target_bbl,false);
+		TargetBubbleSetActive(target_bbl,false);
 		tun.SetActive(false);
 		LabelsAndCombos.rocket_Activated = true;
 		selected_special_folder = rocketz;
@@ -319,7 +319,7 @@ public class specials : MonoBehaviour {
 	}
 	void Activating_Laser(GameObject target_bbl, int child_nr)
 	{
-		TargetBubbleDeactivate(target_bbl, false);
+		TargetBubbleSetActive(target_bbl, false);
 		tun.SetActive(false);
 		selected_special_folder = laserz;
 		laserz.SetActive(true);
@@ -331,7 +331,7 @@ public class specials : MonoBehaviour {
 	}//end of Activating_Laser
 	void Activating_Gas(GameObject target_bbl, int child_nr,float radius)
 	{
-		TargetBubbleDeactivate(target_bbl, false);
+		TargetBubbleSetActive(target_bbl, false);
 		tun.SetActive(false);
 		// Unlike the other folders, gas enables no child by child_nr; it only passes child_nr on.
 		gasz.SetActive(true);
@@ -344,7 +344,7 @@ public class specials : MonoBehaviour {
 	}
 	void Activating_Trumpet(GameObject target_bbl, int child_nr,float radius)
 	{
-		TargetBubbleDeactivate(target_bbl, false);
+		TargetBubbleSetActive(target_bbl, false);
 		tun.SetActive(false);
 		selected_special_folder = trumpetz;
 		trumpetz.SetActive(true);
@@ -360,17 +360,17 @@ public class specials : MonoBehaviour {
 	/// Passing false hides the bubble's first child, stops its ThrownBubble and disables its
 	/// collider; true undoes all three.
 	/// </summary>
-	void TargetBubbleDeactivate(GameObject target_bubbl,bool truthvalue)
+	void TargetBubbleSetActive(GameObject target_bubbl,bool active)
 	{
-		target_bubbl.transform.GetChild(0).renderer.enabled = truthvalue;
-		target_bubbl.GetComponent<ThrownBubble>().enabled = truthvalue;
-		target_bubbl.GetComponent<SphereCollider>().enabled = truthvalue;
+		target_bubbl.transform.GetChild(0).renderer.enabled = active;
+		target_bubbl.GetComponent<ThrownBubble>().enabled = active;
+		target_bubbl.GetComponent<SphereCollider>().enabled = active;
 	}
 	
 	//specials deacivaters
 	public void Deactivating_Specials()
 	{
-		TargetBubbleDeactivate(target_bubble, true);
+		TargetBubbleSetActive(target_bubble, true);
 		tun.SetActive(true);
 		tun.transform.GetChild(0).GetComponent<Cannon_Actions>().PtCulori();
 		selected_special_folder.SetActive(false);

@@ -88,10 +88,10 @@ public class sprite_pressed : MonoBehaviour {
 
 	}
 
-	void OnHover(bool pressed)
+	void OnHover(bool isOver)
 	{
 		if(gameObject.name != "1.special" && gameObject.name != "2.super_special" && gameObject.name != "4.Settings"){
-			if(pressed){
+			if(isOver){
 				if(gameObject.transform.childCount > 0)
 					gameObject.transform.GetChild(0).GetComponent<UISprite>().spriteName = new_name;
 				else gameObject.GetComponent<UISprite>().spriteName = new_name;
