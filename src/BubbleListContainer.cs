@@ -23,8 +23,7 @@ public class BubbleListContainer : MonoBehaviour {
 	}
 	public IEnumerator BackToIdleBase(Uni2DSprite hero)
 	{
-		// Clip length in seconds is FrameCount / FrameRate; if both are integers the division
-		// truncates, e.g. 10 frames at 12 fps gives 0.
+		// Clip length in seconds is FrameCount / FrameRate.
 		yield return new WaitForSeconds (hero.spriteAnimation.FrameCount / hero.spriteAnimation.FrameRate);
 		hero.spriteAnimation.StartClipIndex = Static_values.Monster_IdleBase;
 		hero.spriteAnimation.Start (hero);

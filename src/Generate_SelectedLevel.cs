@@ -98,7 +98,7 @@ public class Generate_SelectedLevel : MonoBehaviour {
 				case '7':	BubbleProperties(bubble, nr, Color.cyan,7     , ObjectPool.instance.GetObjectForType(anim7_00.name , false) , anim7_00);	break;
 				case '8':	BubbleProperties(bubble, nr, Color.black,8    , ObjectPool.instance.GetObjectForType(anim8_00.name , false) , anim8_00);	break;
 				case 'c':	SpecialsProperties(bubble, nr, Color.white, Static_values.ColorCoin, ObjectPool.instance.GetObjectForType(animC_00.name , false) , animC_00);
-							// Coin and lightning specials go on layer 2 as triggers with a
+							// Coin and trigger specials go on layer 2 as triggers with a
 							// collider 1.5 times larger; the menu and retry buttons divide the
 							// radius by 1.5 again for codes 10 and 12 when they reset.
 							bubble.layer=2;

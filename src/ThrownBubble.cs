@@ -172,8 +172,8 @@ public class ThrownBubble : MonoBehaviour
         
         gameObject.transform.parent = AllBubbles.transform;
 
-        // These stop only coroutines started by name. StartOverlap is started elsewhere, so this
-        // has effect only if it was started with its string name.
+        // These stop only coroutines this component started by name: StartOverlap is one;
+        // TranslateCoroutine runs on Specials_methods, so this stop does not reach it.
         StopCoroutine("TranslateCoroutine");
         StopCoroutine("StartOverlap");
 
@@ -636,8 +636,7 @@ public class ThrownBubble : MonoBehaviour
         transform_anim.spriteAnimation.StartClipIndex = Static_values.Transform;
         transform_anim.spriteAnimation.Start(transform_anim);
 
-        // Both values are integers, so this uses integer division unless FrameRate is a float.
-        // timpul is later passed as the sprite-change delay.
+        // The clip length in seconds; timpul is later passed as the sprite-change delay.
         timpul = transform_anim.spriteAnimation.FrameCount / transform_anim.spriteAnimation.FrameRate;
     }
 

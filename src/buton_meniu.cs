@@ -33,7 +33,7 @@ public class buton_meniu : MonoBehaviour {
 			
 			if(lista[i].gameObject.transform.childCount>=1){
 				color= lista[i].GetComponent<AnimationManager>().culoarea;	
-				// Reverses the 1.5 times collider enlargement given to coin (10) and lightning
+				// Reverses the 1.5 times collider enlargement given to coin (10) and trigger
 				// (12) bubbles.
 				if(color==12||color==Static_values.ColorCoin){
 					lista[i].gameObject.GetComponent<SphereCollider>().radius=lista[i].gameObject.GetComponent<SphereCollider>().radius/1.5f;}

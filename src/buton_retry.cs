@@ -28,7 +28,7 @@ public class buton_retry : MonoBehaviour {
 				lista[i].transform.localPosition=new Vector3(lista[i].transform.localPosition.x, 0,0);
 			
 			if(lista[i].transform.childCount>=1){
-				// Undoes the 1.5 times collider enlargement given to coin and lightning bubbles.
+				// Undoes the 1.5 times collider enlargement given to coin and trigger bubbles.
 				if(lista[i].GetComponent<AnimationManager>().culoarea==12||lista[i].GetComponent<AnimationManager>().culoarea==Static_values.ColorCoin){
 					lista[i].GetComponent<SphereCollider>().radius=lista[i].GetComponent<SphereCollider>().radius/1.5f;}
 				ObjectPool.instance.PoolObject(lista[i].transform.GetChild(0).gameObject);}
