@@ -110,8 +110,8 @@ public class AnimationManager : MonoBehaviour {
 	    {	StopCoroutine("StartAnimating");
 		
 		if(!idle_animation) {idle_animation = gameObject.transform.GetChild(0).GetComponent<Uni2DSprite>();}
-			// Codes below 9 use the death clip; every other code uses the special death clip, and codes 10 and 12 also
-			// shrink their collider.
+			// Codes below 9 use the death clip; every other code uses the special death clip, and
+			// codes 10 and 12 also shrink their collider.
 			if(culoarea < 9){ChangeIdleClip(Static_values.Death);}
 		else 
 			if(culoarea == Static_values.ColorCoin || culoarea == 12) {ChangeIdleClip(Static_values.SpecialDeath);

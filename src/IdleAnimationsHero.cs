@@ -11,8 +11,8 @@ public class IdleAnimationsHero : MonoBehaviour {
 	}
 
 	public IEnumerator IdleAnimating () {
-		// Every 15 seconds the sprite is checked; the idle clip plays only when the base idle clip is current,
-		// otherwise the wait restarts.
+		// Every 15 seconds the sprite is checked; the idle clip plays only when the base idle clip is
+		// current, otherwise the wait restarts.
 		yield return new WaitForSeconds(15f);
 		if(hero_anim.spriteAnimation.CurrentClipIndex==Static_values.Monster_IdleBase)
 		{
